@@ -59,7 +59,7 @@ public static class Program
 		int track = music[0].isPlaying ? 1 : music[1].isPlaying ? 2 : 0;
 		return "frame " + frame
 			+ " | mein " + m.dankai + " patang " + m.patang + " con " + m.con + " taosi " + m.taosi
-			+ " | ui " + string.Join(" ", shown)
+			+ " | ui " + (shown.Count == 0 ? "-" : string.Join(" ", shown))
 			+ " | lifebar " + scene.Named("life").transform.localScale.x
 			+ " | zakuro " + z.patan + " life " + z.life + " isyou " + z.isyou + " x " + at.x.ToString("0.00") + " z " + at.z.ToString("0.00")
 			+ " | teki " + enemies

@@ -41,7 +41,7 @@ public class bossCsc : MonoBehaviour
 	int tda;
 	int tdb;
 	public int tdk;
-	public float life;
+	public float life = 300;
 	float kakua;
 	public GameObject kiriefe;
 	public GameObject tiefe;

@@ -157,10 +157,8 @@ public class kamerasc : MonoBehaviour {
 
 			//画面の揺れの調整
 			if(yurasi){
-				// Shake: ty starts at 1 after the first increment, so the ty == 0 branch is only
-				// reached if ty was negative; yure alternates between a falling offset and 0 every
-				// 5 frames and clears after 40.
-				ty += 1;
+				// Shake: ty is 0 on its first frame, so it starts with the 0.2 step; yure alternates
+				// between a falling offset and 0 every 5 frames and clears after 40.
 				if(ty == 0){
 					yure = 0.2f;
 				}
@@ -176,6 +174,7 @@ public class kamerasc : MonoBehaviour {
 				if(ty == 5 || ty == 15 || ty == 25 || ty == 35){
 					yure = 0f;
 				}
+				ty += 1;
 				if(ty > 40){
 					ty = 0;
 					yurasi = false;
@@ -214,7 +213,6 @@ public class kamerasc : MonoBehaviour {
 			tra.localPosition = new Vector3(mmx,3f + yure,mmz);
 
 			if(yurasi){ //画面の揺れを調整
-				ty += 1;
 				if(ty == 0){
 					yure = 0.2f;
 				}
@@ -230,6 +228,7 @@ public class kamerasc : MonoBehaviour {
 				if(ty == 5 || ty == 15 || ty == 25 || ty == 35){
 					yure = 0f;
 				}
+				ty += 1;
 				if(ty > 40){
 					ty = 0;
 					yurasi = false;

@@ -200,8 +200,8 @@ public class mukadeXsc : MonoBehaviour
                 {
                     for (int i = 1; i <= 10; i++)
                     {
-                        itix[0 + tsa] = itix[9 + tsa];
-                        itiz[0 + tsa] = itiz[9 + tsa];
+                        itix[0 + tsa] = itix[10 + tsa];
+                        itiz[0 + tsa] = itiz[10 + tsa];
                         tsa++;
                     }
                     tsa = 0;

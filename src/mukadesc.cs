@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawner body for the centipede. It creates one head segment (ban 0) and then idles in state 4,
-/// which has no branch.
+/// Spawner body for the centipede. It creates one head segment (ban 0), then rises from the ground
+/// (state 9) and chases the player (state 10).
 /// </summary>
 public class mukadesc : MonoBehaviour
 {
@@ -62,7 +62,7 @@ public class mukadesc : MonoBehaviour
                 // damage.
                 dc.GetComponent<mukadeXsc>().ban = 0;
 
-                patan = 4;
+                patan = 9;
                 break;
             case 9:
                 rolly -= 10;

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in keeps one scene, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the game as the start does: the scene from example/, one Player.Frame a frame.</summary>
+public class Game
+{
+	public readonly Scene scene = new Scene();
+	public readonly List<string> heard = new List<string>();
+
+	public meinsc mein => scene.mein.GetComponent<meinsc>();
+	public zakurosc zakuro => scene.zakuro.GetComponent<zakurosc>();
+	public kamerasc kamera => scene.kamera.GetComponent<kamerasc>();
+	public Transform player => scene.zakuro.transform;
+
+	public void Run(int frames, params string[] keys)
+	{
+		for (int i = 0; i < frames; i++)
+		{
+			Player.Frame(keys);
+			heard.AddRange(Player.played);
+		}
+	}
+
+	/// <summary>One frame with the key going down.</summary>
+	public void Press(params string[] keys) => Run(1, keys);
+
+	public void Until(Func<bool> reached, int most = 3000, params string[] keys)
+	{
+		for (int i = 0; !reached(); i++)
+		{
+			Assert.True(i < most, "not reached in " + most + " frames");
+			Run(1, keys);
+		}
+	}
+
+	/// <summary>From boot to play (dankai 90) on stage con, skipping the opening.</summary>
+	public void Play(int con = 1)
+	{
+		mein.con = con;
+		Until(() => mein.dankai == 10);
+		Run(6);
+		Press("z");
+		if (con == 1)
+		{
+			Until(() => mein.dankai == 21);
+			Press("z");
+		}
+		Until(() => mein.dankai == 90);
+		Run(1);
+	}
+
+	public bool Shown(string name)
+	{
+		SpriteRenderer r = scene.Named(name).GetComponent<SpriteRenderer>();
+		return r.enabled && r.color.a > 0f;
+	}
+
+	public string Digit(string name) => scene.Named(name).GetComponent<SpriteRenderer>().sprite.name;
+
+	/// <summary>The scripts T on the objects that the game parents to mein: enemies, bosses, drops.</summary>
+	public List<T> Live<T>() => scene.mein.transform.Cast<Transform>().Select(t => t.GetComponent<T>()).Where(c => c != null).ToList();
+
+	public T Boss<T>() => Live<T>().Single();
+
+	/// <summary>
+	/// Slashes at a target until its life drops: zakuro, kept alive, stands beside it facing +z and
+	/// slashes (heavy: dash, then the dash slash).
+	/// </summary>
+	public void Strike(GameObject target, Func<float> life, bool heavy = false, float distance = 2f)
+	{
+		float before = life();
+		for (int tries = 0; life() >= before; tries++)
+		{
+			Assert.True(tries < 30, "no hit on " + target.name);
+			zakuro.life = 10;
+			Until(() => zakuro.patan == 110, 200);
+			Run(7);
+			player.position = target.transform.position + new Vector3(0f, 0f, -distance);
+			zakuro.kaku = 0f;
+			if (heavy)
+			{
+				Press("x");
+				Run(1);
+			}
+			Press("z");
+			for (int i = 0; i < 25 && life() >= before; i++) Run(1);
+		}
+	}
+}
