@@ -44,11 +44,11 @@ public class PlayerTests
 		g.Run(10, "up");
 		Assert.Equal(2f, g.player.position.z, 3);
 		Assert.Equal(0f, g.zakuro.kaku, 3);
-		g.Run(40, "up");
-		Assert.InRange(g.player.position.z, 4.8f, 5.25f);
 		g.Run(1, "right");
 		Assert.Equal(90f, g.zakuro.kaku, 3);
-		Assert.True(g.player.position.x > 0.19f);
+		Assert.Equal(0.2f, g.player.position.x, 3);
+		g.Run(40, "up");
+		Assert.InRange(g.player.position.z, 4.8f, 5.25f);
 	}
 
 	[Fact]
