@@ -21,8 +21,7 @@ public class FieldTests
 		Assert.Equal(5, g.Live<tekiAsc>().Count);
 		Assert.Equal(1, g.mein.toujou);
 		Assert.Equal((10f, 0.2f, 1, 1), (spawned.life, spawned.speed, spawned.moderu, spawned.tex));
-		Vector3 d = spawned.transform.position - g.player.position;
-		Assert.InRange(Mathf.Sqrt(d.x * d.x + d.z * d.z), 29.5f, 30.5f);
+		Assert.InRange(Game.Apart(spawned.transform.position, g.player.position), 29.5f, 30.5f);
 		g.Run(2);
 		Assert.Equal(10, spawned.patan);
 		g.Until(() => first == null, 150);

@@ -55,6 +55,9 @@ public class Game
 		Run(1);
 	}
 
+	/// <summary>Distance on the ground (x, z).</summary>
+	public static float Apart(Vector3 a, Vector3 b) => Mathf.Sqrt((a.x - b.x) * (a.x - b.x) + (a.z - b.z) * (a.z - b.z));
+
 	public bool Shown(string name)
 	{
 		SpriteRenderer r = scene.Named(name).GetComponent<SpriteRenderer>();

@@ -1,12 +1,9 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 4 to 6 and 10: movement, the sword combo, the dash, taking damage and dying.</summary>
 public class PlayerTests
 {
-	static float Moved(Vector3 a, Vector3 b) => (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.z - b.z) * (a.z - b.z));
-
 	[Fact]
 	public void Arrows_move_at_the_costume_speed_in_eight_directions()
 	{
@@ -18,13 +15,13 @@ public class PlayerTests
 		Assert.Equal(90f, g.zakuro.kaku);
 		start = g.player.position;
 		g.Run(5, "up", "right");
-		Assert.Equal(1f, Moved(start, g.player.position), 3);
+		Assert.Equal(1f, Game.Apart(start, g.player.position), 3);
 		Assert.True(g.player.position.z > start.z && g.player.position.x > start.x);
 		Assert.Equal(45f, g.zakuro.kaku);
 		start = g.player.position;
 		g.Run(5, "left", "right");
 		g.Run(5, "up", "down");
-		Assert.Equal(0f, Moved(start, g.player.position), 3);
+		Assert.Equal(0f, Game.Apart(start, g.player.position), 3);
 	}
 
 	[Fact]
@@ -151,7 +148,7 @@ public class PlayerTests
 		Assert.Contains("dame", g.heard);
 		Vector3 p = g.player.position;
 		g.Run(1);
-		Assert.Equal(0.1f, Moved(p, g.player.position), 3);
+		Assert.Equal(0.1f, Game.Apart(p, g.player.position), 3);
 		Assert.False(g.scene.zakuro.GetComponent<BoxCollider>().enabled);
 		g.Until(() => g.zakuro.patan == 110, 20);
 		g.Until(() => g.zakuro.life == 0);
