@@ -6,9 +6,10 @@ using Xunit;
 /// <summary>Jobs 12 to 15: the four bosses, from the end of their wave to their death.</summary>
 public class BossTests
 {
-	/// <summary>Ends the wave with its last spawn counted, and waits out the boss's entrance.</summary>
+	/// <summary>Ends the wave with its last spawn counted, and waits out the boss's entrance; zakuro is kept alive.</summary>
 	static void Entrance(Game g, int spawns, int closing, string title)
 	{
+		g.immortal = true;
 		g.mein.toujou = spawns;
 		g.Until(() => g.kamera.patan == closing, 400);
 		Assert.True(g.Shown(title));
@@ -39,7 +40,7 @@ public class BossTests
 		Entrance(g, 30, 33, "be_a");
 		bossAsc boss = g.Boss<bossAsc>();
 		Assert.Equal(30, boss.patan);
-		g.Until(() => { g.zakuro.life = 10; return boss.transform.FindChild("ken_bA(Clone)") != null; });
+		g.Until(() => boss.transform.FindChild("ken_bA(Clone)") != null);
 		g.Strike(boss.gameObject, () => boss.life);
 		Assert.Equal(290f, boss.life);
 		g.Until(() => boss.patan == 30, 30);
@@ -73,7 +74,7 @@ public class BossTests
 		bossBtatumakisc tornado = GameObject.Find("bossBtatumaki(Clone)").GetComponent<bossBtatumakisc>();
 		Assert.Equal(g.scene.mein.transform, tornado.transform.parent);
 		g.Until(() => boss.patan == 30, 250);
-		g.Until(() => { g.zakuro.life = 10; return boss.transform.FindChild("ken_bB(Clone)") != null; });
+		g.Until(() => boss.transform.FindChild("ken_bB(Clone)") != null);
 
 		boss.life = 160f;
 		g.Strike(boss.gameObject, () => boss.life);
@@ -127,5 +128,71 @@ public class BossTests
 
 		boss.life = 10f;
 		Dies(g, boss.gameObject, () => boss.life, 4);
+	}
+
+	[Fact]
+	public void Final_boss_sends_three_centipedes_shoots_takes_setuko_and_its_death_starts_the_ending()
+	{
+		Game g = new Game();
+		g.immortal = true;
+		g.Play(4);
+		g.Until(() => GameObject.Find("bossD(Clone)") != null, 5);
+		bossDsc boss = g.Boss<bossDsc>();
+		g.Run(3);
+		Assert.Equal(4, g.Live<tekiAsc>().Count);
+		Assert.All(g.Live<tekiAsc>(), t => Assert.Equal(5, t.patan));
+		Assert.Equal("dusk", RenderSettings.skybox.name);
+		Assert.True(g.scene.bgm.GetComponents<AudioSource>()[1].isPlaying);
+		g.Until(() => g.kamera.patan == 45, 20);
+		g.Until(() => boss.patan == 15, 400);
+		g.Run(1);
+		Assert.All(g.Live<tekiAsc>(), t => Assert.NotEqual(5, t.patan));
+		foreach (tekiAsc guard in g.Live<tekiAsc>()) g.Strike(guard.gameObject, () => guard.life);
+		g.Until(() => boss.patan == 30, 60);
+
+		for (int ring = 1; ring <= 3; ring++)
+		{
+			boss.life = 805f;
+			g.Strike(boss.gameObject, () => boss.life);
+			g.Until(() => boss.patan == 40, 20);
+			Assert.Equal(1000f - ring * 50, boss.life);
+			g.Until(() => GameObject.Find("ban0") != null, 80);
+			g.Until(() => GameObject.Find("ban7") != null, 40);
+			Assert.Null(GameObject.Find("ban8"));
+			mukadeXsc head = GameObject.Find("ban0").GetComponent<mukadeXsc>();
+			g.Until(() => boss.patan == 45, 100);
+			head.life = 10;
+			g.Strike(head.gameObject, () => head.life);
+			g.Until(() => boss.patan == 30, 60);
+			Assert.Equal(ring + 1, boss.keitai);
+			g.Until(() => GameObject.Find("ban7") == null, 100);
+		}
+
+		boss.life = 805f;
+		g.Strike(boss.gameObject, () => boss.life);
+		g.Until(() => boss.patan == 55, 100);
+		g.Until(() => GameObject.Find("gun(Clone)") != null, 50);
+		boss.life = 685f;
+		g.Strike(boss.gameObject, () => boss.life);
+		g.Until(() => boss.patan == 60, 20);
+		Assert.False(g.zakuro.sousa);
+		g.Until(() => boss.patan == 65, 500);
+		GameObject setu = GameObject.Find("setuko(Clone)");
+		Assert.Equal(boss.transform, setu.transform.parent);
+		Assert.True(g.zakuro.siten && g.Shown("ui_a04batu"));
+		Assert.Equal(50f, boss.life);
+		g.Until(() => boss.patan == 66, 420);
+		g.Until(() => setu.GetComponent<setusc>().patan == 21, 80);
+		Assert.Null(setu.transform.parent);
+		g.Until(() => boss.patan == 70, 40);
+
+		g.Strike(boss.gameObject, () => boss.life, true);
+		Assert.Equal(20f, boss.life);
+		g.Strike(boss.gameObject, () => boss.life, true);
+		Assert.Equal("day", RenderSettings.skybox.name);
+		g.Until(() => g.mein.dankai == 75, 300);
+		g.Until(() => g.mein.dankai == 1000, 60);
+		Assert.Equal((1000, 1000), (g.kamera.patan, setu.GetComponent<setusc>().patan));
+		Assert.True(g.zakuro.patan >= 1000);
 	}
 }

@@ -29,7 +29,6 @@ public class FieldTests
 		int[] seen = new int[4];
 		g.Until(() =>
 		{
-			g.zakuro.life = 10;
 			foreach (tekiAsc t in g.Live<tekiAsc>()) seen[System.Array.IndexOf(new[] { 30, 31, 35 }, t.patan) + 1]++;
 			return g.Live<tekiAsc>().Any(t => t.transform.FindChild("ken_A(Clone)") != null);
 		});
@@ -104,6 +103,7 @@ public class FieldTests
 			g.Until(() => g.Live<onigirisc>().Count == i + 1, 200);
 			drops[i] = g.Live<onigirisc>()[i];
 		}
+		g.immortal = false;
 		g.zakuro.life = 5;
 		g.player.position = drops[0].transform.position;
 		g.Run(1);
@@ -126,9 +126,9 @@ public class FieldTests
 		g.Until(() => g.Live<onigirisc>().Count == 1, 200);
 		onigirisc left = g.Live<onigirisc>()[0];
 		g.player.position = left.transform.position + new Vector3(5f, 0f, 5f);
-		g.Until(() => { g.zakuro.life = 10; return left.t == 480; }, 500);
+		g.Until(() => left.t == 480, 500);
 		Assert.Equal(3f, left.GetComponent<MeshRenderer>().material.color.r);
-		g.Until(() => { g.zakuro.life = 10; return left.t == 619; }, 150);
+		g.Until(() => left.t == 619, 150);
 		g.Run(2);
 		Assert.True(left == null);
 	}

@@ -18,10 +18,14 @@ public class Game
 	public kamerasc kamera => scene.kamera.GetComponent<kamerasc>();
 	public Transform player => scene.zakuro.transform;
 
+	/// <summary>Sets zakuro's life back to 10 before each frame, for the tests of what it fights.</summary>
+	public bool immortal;
+
 	public void Run(int frames, params string[] keys)
 	{
 		for (int i = 0; i < frames; i++)
 		{
+			if (immortal) zakuro.life = 10;
 			Player.Frame(keys);
 			heard.AddRange(Player.played);
 		}
@@ -77,11 +81,11 @@ public class Game
 	/// </summary>
 	public void Strike(GameObject target, Func<float> life, bool heavy = false, float distance = 2f)
 	{
+		immortal = true;
 		float before = life();
 		for (int tries = 0; life() >= before; tries++)
 		{
 			Assert.True(tries < 30, "no hit on " + target.name);
-			zakuro.life = 10;
 			Until(() => zakuro.patan == 110, 200);
 			Run(7);
 			player.position = target.transform.position + new Vector3(0f, 0f, -distance);
