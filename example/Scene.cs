@@ -132,6 +132,8 @@ public class Scene
 		s.mukadeX = mukadeX;
 		s.siniefe = siniefe;
 		s.kiriefe = kiriefe;
+		// It names itself "ban" + ban as the segments do, so its ban stays clear of the chain's 0 to 7.
+		s.ban = 100;
 		g.transform.position = at;
 		return g;
 	}

@@ -82,12 +82,12 @@ public class Game
 	public void Strike(GameObject target, Func<float> life, bool heavy = false, float distance = 2f)
 	{
 		immortal = true;
-		float before = life();
-		for (int tries = 0; life() >= before; tries++)
+		for (int tries = 0; ; tries++)
 		{
 			Assert.True(tries < 30, "no hit on " + target.name);
 			Until(() => zakuro.patan == 110, 200);
 			Run(7);
+			float before = life();
 			player.position = target.transform.position + new Vector3(0f, 0f, -distance);
 			zakuro.kaku = 0f;
 			if (heavy)
@@ -96,7 +96,11 @@ public class Game
 				Run(1);
 			}
 			Press("z");
-			for (int i = 0; i < 25 && life() >= before; i++) Run(1);
+			for (int i = 0; i < 25; i++)
+			{
+				if (life() < before) return;
+				Run(1);
+			}
 		}
 	}
 }
