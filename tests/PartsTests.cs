@@ -110,6 +110,7 @@ public class PartsTests
 			Assert.Equal(0.2f, heights[4], 3);
 			Assert.Equal(0f, heights[5], 3);
 			Assert.Equal(0.15f, heights[10], 3);
+			Assert.Equal(0.1f, heights[20], 3);
 			Assert.Equal(0.05f, heights[30], 3);
 			Assert.False(g.kamera.yurasi);
 			Assert.Equal(0f, heights[40], 3);
