@@ -132,6 +132,7 @@ namespace UnityEngine
 	/// <summary>Keys by name ("z", "x", "v", "up", "down", "left", "right"), as the start feeds them each frame.</summary>
 	public static class Input
 	{
+		static readonly string[] arrows = { "up", "down", "left", "right" };
 		static HashSet<string> held = new HashSet<string>();
 		static HashSet<string> before = new HashSet<string>();
 
@@ -143,7 +144,7 @@ namespace UnityEngine
 
 		public static bool GetKey(string name) => held.Contains(name);
 
-		public static bool GetKey(KeyCode key) => held.Contains(new[] { "up", "down", "left", "right" }[(int)key]);
+		public static bool GetKey(KeyCode key) => held.Contains(arrows[(int)key]);
 
 		public static bool GetKeyDown(string name) => held.Contains(name) && !before.Contains(name);
 	}

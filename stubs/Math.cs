@@ -32,7 +32,7 @@ namespace UnityEngine
 
 	public struct Vector4
 	{
-		public float x, y, z, w;
+		internal float x, y, z, w;
 
 		public Vector4(float x, float y, float z, float w)
 		{
@@ -45,7 +45,7 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
+		internal float x, y, z, w;
 
 		Quaternion(float x, float y, float z, float w)
 		{

@@ -23,7 +23,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Player.Doom(obj as GameObject ?? ((Component)obj).gameObject);
+			Player.Doom((GameObject)obj);
 		}
 
 		static bool Dead(Object o) => o is null || o.Gone;
@@ -91,7 +91,7 @@ namespace UnityEngine
 
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 
 		internal override bool Gone => gameObject.destroyed;
 
