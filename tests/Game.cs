@@ -34,12 +34,12 @@ public class Game
 	/// <summary>One frame with the key going down.</summary>
 	public void Press(params string[] keys) => Run(1, keys);
 
-	public void Until(Func<bool> reached, int most = 3000, params string[] keys)
+	public void Until(Func<bool> reached, int most = 3000)
 	{
 		for (int i = 0; !reached(); i++)
 		{
 			Assert.True(i < most, "not reached in " + most + " frames");
-			Run(1, keys);
+			Run(1);
 		}
 	}
 
@@ -79,7 +79,7 @@ public class Game
 	/// Slashes at a target until its life drops: zakuro, kept alive, stands beside it facing +z and
 	/// slashes (heavy: dash, then the dash slash).
 	/// </summary>
-	public void Strike(GameObject target, Func<float> life, bool heavy = false, float distance = 2f)
+	public void Strike(GameObject target, Func<float> life, bool heavy = false)
 	{
 		immortal = true;
 		for (int tries = 0; ; tries++)
@@ -88,7 +88,7 @@ public class Game
 			Until(() => zakuro.patan == 110, 200);
 			Run(7);
 			float before = life();
-			player.position = target.transform.position + new Vector3(0f, 0f, -distance);
+			player.position = target.transform.position + new Vector3(0f, 0f, -2f);
 			zakuro.kaku = 0f;
 			if (heavy)
 			{
