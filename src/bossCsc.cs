@@ -335,10 +335,11 @@ public class bossCsc : MonoBehaviour
 					patan=65;
 				}
 				break;
-			// From here on, zakuro is pushed back 0.07 per frame, along the boss-to-player direction.
+			// From here on, zakuro is pushed back 0.07 per frame, opposite to the boss-to-player
+			// direction.
 			case 65:
 				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
-				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*0.07f);
+				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);
 
 				// Retreats to (-4,-5) with the collider off, then settles into the loop of cases
 				// 68, 69 and 70.
@@ -358,7 +359,7 @@ public class bossCsc : MonoBehaviour
 				break;
 			case 68:
 				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
-				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*0.07f);
+				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);
 
 				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
@@ -396,7 +397,7 @@ public class bossCsc : MonoBehaviour
 				break;
 			case 69:
 				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
-				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*0.07f);
+				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);
 
 				ta++;
 				if(ta>10)
@@ -422,7 +423,7 @@ public class bossCsc : MonoBehaviour
 				break;
 			case 70:
 				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
-				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*0.1f,0,Mathf.Cos(kaku*Mathf.PI/180)*0.1f);
+				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.1f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.1f);
 				ta++;
 				// From frame 51 the boss can be hit again, though it stays in 70 until ta passes
 				// 160.

@@ -121,7 +121,7 @@ public class BossTests
 		float away = Game.Apart(g.player.position, boss.transform.position);
 		g.Until(() => boss.patan == 70, 60);
 		Assert.Equal(2, GameObject.Find("bossCkenB(Clone)").GetComponent<bossCken>().patan);
-		Assert.True(Game.Apart(g.player.position, boss.transform.position) > away);
+		Assert.True(Game.Apart(g.player.position, boss.transform.position) < away);
 		g.Until(() => boss.patan == 69, 220);
 		g.Until(() => boss.patan == 70, 20);
 		Assert.NotNull(GameObject.Find("bossCkenA(Clone)"));
