@@ -1,6 +1,7 @@
 // The start: does what Unity's player would. It builds the scene, runs one frame for each line of
 // standard input (the keys held in that frame: z, x, v, up, down, left, right) and prints what the
-// screen and the speakers would show in that frame.
+// screen and the speakers would show in that frame. Its arguments name the parts that a scene
+// holds and the game's flow never creates (a_tesuto, mukadesc), which it places as the editor would.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,11 +12,20 @@ public static class Program
 {
 	static readonly string[] keyNames = { "z", "x", "v", "up", "down", "left", "right" };
 
-	public static void Main()
+	public static void Main(string[] args)
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scene scene = new Scene();
+		// Null when no part is named, so the status line keeps its fields.
+		List<GameObject> parts = null;
+		bool mukade = false;
+		foreach (string part in args)
+		{
+			if (part == "a_tesuto") (parts ??= new List<GameObject>()).Add(scene.PlaceTarget(new Vector3(0f, 0f, 4f)));
+			else if (part == "mukadesc") { parts ??= new List<GameObject>(); mukade = true; }
+			else Console.Error.WriteLine("unknown part '" + part + "' left out");
+		}
 		string line;
 		for (int frame = 1; (line = Console.ReadLine()) != null; frame++)
 		{
@@ -26,11 +36,17 @@ public static class Program
 				else Console.Error.WriteLine("frame " + frame + ": unknown key '" + word + "' left out");
 			}
 			Player.Frame(keys);
-			Console.WriteLine(Describe(frame, scene));
+			// The spawner looks the final boss up when it starts, so it is placed once the boss is in the field.
+			if (mukade && GameObject.Find("bossD(Clone)") != null)
+			{
+				parts.Add(scene.PlaceMukade(new Vector3(15f, -2f, -15f)));
+				mukade = false;
+			}
+			Console.WriteLine(Describe(frame, scene, parts));
 		}
 	}
 
-	static string Describe(int frame, Scene scene)
+	static string Describe(int frame, Scene scene, List<GameObject> parts)
 	{
 		meinsc m = scene.mein.GetComponent<meinsc>();
 		zakurosc z = scene.zakuro.GetComponent<zakurosc>();
@@ -55,6 +71,15 @@ public static class Program
 			if (c != null) bosses.Add(child.name + " " + c.patan + " " + c.life);
 			if (d != null) bosses.Add(child.name + " " + d.patan + " " + d.life);
 		}
+		List<string> placed = new List<string>();
+		foreach (GameObject g in parts ?? new List<GameObject>())
+		{
+			if (g == null) continue;
+			a_tesuto t = g.GetComponent<a_tesuto>();
+			int life = t != null ? t.life : g.GetComponent<mukadesc>().life;
+			Vector3 p = g.transform.position;
+			placed.Add((t != null ? "a_tesuto" : "mukadesc") + " life " + life + " x " + p.x.ToString("0.00") + " z " + p.z.ToString("0.00"));
+		}
 		AudioSource[] music = scene.bgm.GetComponents<AudioSource>();
 		int track = music[0].isPlaying ? 1 : music[1].isPlaying ? 2 : 0;
 		return "frame " + frame
@@ -64,6 +89,7 @@ public static class Program
 			+ " | zakuro " + z.patan + " life " + z.life + " isyou " + z.isyou + " x " + at.x.ToString("0.00") + " z " + at.z.ToString("0.00")
 			+ " | teki " + enemies
 			+ " | boss " + (bosses.Count == 0 ? "-" : string.Join(", ", bosses))
+			+ (parts == null ? "" : " | parts " + (placed.Count == 0 ? "-" : string.Join(", ", placed)))
 			+ " | kamera " + scene.kamera.GetComponent<kamerasc>().patan
 			+ " | bgm " + track
 			+ " | sound " + (Player.played.Count == 0 ? "-" : string.Join(" ", Player.played));
