@@ -215,9 +215,8 @@ public class bossAsc : MonoBehaviour {
 						ti.transform.parent = transform;
 						ti.GetComponent<Transform>().localPosition = new Vector3(0f, 4f, 0f);
 							int mu = 1;
-							// he is a random float, so it is almost never an exact even number; mu
-							// is nearly always 1.
-							if(he % 2 == 0f){
+							// The whole part of he picks the tilt: even gives mu -1.
+							if((int)he % 2 == 0){
 								mu = -1;
 							}
 						ti.GetComponent<Transform>().localRotation =Quaternion.Euler (new Vector3(-90f + 30*mu, 90f, -90f));
@@ -234,7 +233,7 @@ public class bossAsc : MonoBehaviour {
 				
 				if(tda > 5){
 					anime.SetInteger("ani", 10);	//モーション移る
-					tda = 0;
+					tda = 0; tdb = 0; tdk = 0;
 					// Above 150 life the boss resumes chasing; at or below it enters the enraged
 					// branch.
 					if(life > 150){
@@ -254,7 +253,7 @@ public class bossAsc : MonoBehaviour {
 				
 				if(tdb > 8){
 					anime.SetInteger("ani", 10);	//モーション移る
-					tdb = 0;
+					tda = 0; tdb = 0; tdk = 0;
 					if(life > 150){
 						cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
 						GetComponent<BoxCollider>().enabled = true;
@@ -273,7 +272,7 @@ public class bossAsc : MonoBehaviour {
 				
 				if(tdk > 15){
 					anime.SetInteger("ani", 10);	//モーション移る
-					tdk = 0;
+					tda = 0; tdb = 0; tdk = 0;
 					if(life > 150){
 						cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
 						GetComponent<BoxCollider>().enabled = true;

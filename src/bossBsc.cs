@@ -233,9 +233,8 @@ public class bossBsc : MonoBehaviour
 					efei.transform.parent = transform;			
 					efei.GetComponent<Transform> ().localPosition =new Vector3 (0,4,0);
 					int zks=1;
-					// zk is a random float, so zk%2 is rarely exactly 0. The blood spray therefore
-					// tilts one way almost every time.
-					if(zk%2==0){zks=-1;}
+					// The whole part of zk picks which way the blood spray tilts.
+					if((int)zk%2==0){zks=-1;}
 					efei.GetComponent<Transform> ().localRotation=Quaternion.Euler(-90+30*zks,90,-90);
 					patan=1000;
 				}
@@ -251,7 +250,7 @@ public class bossBsc : MonoBehaviour
 				tra.localPosition+=new Vector3(Mathf.Sin (kakua*Mathf.PI/180)*0.4f,0,Mathf.Cos (kakua*Mathf.PI/180)*0.4f);
 				if(tda >5+keitai){
 					ani=10;anime.SetInteger ("ani", ani);
-					tda=0;
+					tda=0;tdb=0;tdk=0;
 					// Above 150 life the boss returns to chasing. At 150 or below it charges the
 					// whirlwind once (210), and after that it stays in the chase-and-spin loop
 					// (200).
@@ -278,7 +277,7 @@ public class bossBsc : MonoBehaviour
 				tra.localPosition+=new Vector3(Mathf.Sin (kakua*Mathf.PI/180)*-0.6f,0,Mathf.Cos (kakua*Mathf.PI/180)*-0.6f);
 				if(tdb >8+keitai){
 					ani=10;anime.SetInteger ("ani", ani);
-					tdb=0;
+					tda=0;tdb=0;tdk=0;
 					if(life>150){
 						cube.GetComponent<SkinnedMeshRenderer> ().material.color=new Color(1,1,1,1);
 						GetComponent<BoxCollider> ().enabled=true;
@@ -302,7 +301,7 @@ public class bossBsc : MonoBehaviour
 				tra.localPosition+=new Vector3(Mathf.Sin (kakua*Mathf.PI/180)*0.8f,0,Mathf.Cos (kakua*Mathf.PI/180)*0.5f);
 				if(tdk >15+keitai){
 					ani=10;anime.SetInteger ("ani", ani);
-					tdk=0;
+					tda=0;tdb=0;tdk=0;
 					if(life>150){
 						cube.GetComponent<SkinnedMeshRenderer> ().material.color=new Color(1,1,1,1);
 						GetComponent<BoxCollider> ().enabled=true;
@@ -441,7 +440,7 @@ public class bossBsc : MonoBehaviour
 	}
 	void OnTriggerStay (Collider atari) {
 		// Hits only register once patan is 20 or more, so states 0, 1 and 10 ignore the player.
-		// tda and tdb block a repeat hit from the same weapon until the knockback in state 85
+		// tda, tdb and tdk block a repeat hit from the same weapon until the knockback in state 85
 		// resets them.
 		if (atari.gameObject.tag == "jikikena" && tda==0 && patan>=20) {
 			ta=0;
@@ -453,9 +452,7 @@ public class bossBsc : MonoBehaviour
 			patan=80;
 			life-=30;tdb=1;
 		}
-		// The kick checks tdb but sets tdk, so a kick is blocked while the strong slash knockback
-		// runs, and a second kick can land during kick knockback.
-		if (atari.gameObject.tag == "jikikeri" && tdb==0 && patan>=20) {
+		if (atari.gameObject.tag == "jikikeri" && tdk==0 && patan>=20) {
 			ta=0;
 			patan=80;
 			life-=30;tdk=1;

@@ -508,9 +508,8 @@ public class bossCsc : MonoBehaviour
 						obj.transform.parent = transform;
 						obj.GetComponent<Transform>().localPosition=new Vector3(0,4,0);
 						int a1=1;
-						// rot is a random float, so it is rarely an exact even integer; a1 is
-						// almost always 1.
-						if(rot%2==0)
+						// The whole part of rot picks the tilt: even gives a1 -1.
+						if((int)rot%2==0)
 						{
 							a1=-1;
 						}
@@ -535,7 +534,7 @@ public class bossCsc : MonoBehaviour
 						ani=10;
 						anime.SetInteger("ani",ani);
 
-						tda=0;
+						tda=0;tdb=0;tdk=0;
 						cube.GetComponent<SkinnedMeshRenderer>().material.color=new Color(1,1,1,1);
 						GetComponent<BoxCollider>().enabled=true;
 
@@ -559,7 +558,7 @@ public class bossCsc : MonoBehaviour
 						ani=10;
 						anime.SetInteger("ani",ani);
 
-						tdb=0;
+						tda=0;tdb=0;tdk=0;
 						cube.GetComponent<SkinnedMeshRenderer>().material.color=new Color(1,1,1,1);
 						GetComponent<BoxCollider>().enabled=true;
 						if(life>150)
@@ -582,7 +581,7 @@ public class bossCsc : MonoBehaviour
 						ani=10;
 						anime.SetInteger("ani",ani);
 
-						tdk=0;
+						tda=0;tdb=0;tdk=0;
 						cube.GetComponent<SkinnedMeshRenderer>().material.color=new Color(1,1,1,1);
 						GetComponent<BoxCollider>().enabled=true;
 						if(life>150)
@@ -639,7 +638,7 @@ public class bossCsc : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each hit type is gated by its own counter, which stays non-zero until its knockback ends, so
+	/// Each hit type is gated by its own counter, which stays non-zero until the knockback ends, so
 	/// a touch that lasts many frames deals damage once. patan&gt;=20 ignores hits during the intro
 	/// states.
 	/// </summary>

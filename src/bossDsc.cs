@@ -34,8 +34,8 @@ public class bossDsc : MonoBehaviour
 	int tx;
 	int td;//死亡タイマー
 	/// <summary>
-	/// Set from outside this class. Once it is 1 or more, the end of Update pushes the boss back
-	/// for about 10 frames and then clears it.
+	/// Set from outside this class. Once it is 1 or more, the end of Update pushes the boss back,
+	/// away from zakuro, for about 10 frames and then clears it.
 	/// </summary>
 	public int ts;//ゼクロの攻撃で動く系
 
@@ -810,7 +810,7 @@ public class bossDsc : MonoBehaviour
 						newtiefe.GetComponent<Transform>().localPosition = new Vector3(0, 4, 0);
 
 						int hen = 1;
-						if (change % 2 == 0) { hen = -1; }
+						if ((int)change % 2 == 0) { hen = -1; }
 
 						newtiefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90 + (30 * hen), 90, -90));
 						patan = 1000;
@@ -834,7 +834,7 @@ public class bossDsc : MonoBehaviour
 					if (tda > 5)
 					{
 						ani.SetInteger("ani", 20);
-						tda = 0;
+						tda = 0; tdb = 0; tdk = 0;
 						cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1, 1, 1, 1);
 						// Above 800 life, the boss returns to melee. Otherwise forms 3 and below
 						// restore life to 1000 - keitai × 50 and run the ring attack: 950 for form
@@ -879,7 +879,7 @@ public class bossDsc : MonoBehaviour
 					if (tdb > 8)
 					{
 						ani.SetInteger("ani", 20);
-						tdb = 0;
+						tda = 0; tdb = 0; tdk = 0;
 						cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1, 1, 1, 1);
 						if (life > 800)
 						{
@@ -919,7 +919,7 @@ public class bossDsc : MonoBehaviour
 					if (tdk > 15)
 					{
 						ani.SetInteger("ani", 20);
-						tdk = 0;
+						tda = 0; tdb = 0; tdk = 0;
 						cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1, 1, 1, 1);
 						if (life > 800)
 						{
@@ -1095,6 +1095,7 @@ public class bossDsc : MonoBehaviour
 		{
 			//ゼクロに斬られた時にブレーキが
 			ts++;
+			kakus = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
 
 			//ゼクロに近づく
 			tra.localPosition += new Vector3(Mathf.Sin(kakus * Mathf.PI / 180) * -0.3f, 0, Mathf.Cos(kakus * Mathf.PI / 180) * -0.2f);
@@ -1127,7 +1128,7 @@ public class bossDsc : MonoBehaviour
 			tdb = 1;
 		}
 		//突きの連打の時にぶつかった判定
-		if (atari.gameObject.tag == "jikikeri" && tdb == 0 && patan >= 20)
+		if (atari.gameObject.tag == "jikikeri" && tdk == 0 && patan >= 20)
 		{
 			ta = 0;
 			patan = 80;

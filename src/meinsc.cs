@@ -406,6 +406,7 @@ public class meinsc: MonoBehaviour {
 				suu2.GetComponent<SpriteRenderer>().enabled=false;
 				suu3.GetComponent<SpriteRenderer>().enabled=false;
 				if(conon){
+					kuroa=0;
 					GetComponent<AudioSource>().pitch=1f;
 					audioSource.PlayOneShot(botana);
 					dankai=102;
@@ -652,6 +653,7 @@ public class meinsc: MonoBehaviour {
 			if(Input.GetKeyDown("z")&&t>10){
 
 				t=0;
+				kuroa=0;
 				kuro.GetComponent<SpriteRenderer>().color=new Color(1f, 1f, 1f, 0f);
 				GetComponent<AudioSource>().pitch=1f;
 				audioSource.PlayOneShot(botanb);

@@ -310,7 +310,7 @@ public class mukadeXsc : MonoBehaviour
             life -= 30;
             tdb = 1;
         }
-        if (atari.gameObject.tag == "jikikeri" && tdb == 0 && patan >= 10 && ban == 0)
+        if (atari.gameObject.tag == "jikikeri" && tdk == 0 && patan >= 10 && ban == 0)
         {
             ta = 0;
             patan = 80;

@@ -166,7 +166,7 @@ public class mukadesc : MonoBehaviour
             life -= 30;
             tdb = 1;
         }
-        if (atari.gameObject.tag == "jikikeri" && tdb == 0 && patan >= 10)
+        if (atari.gameObject.tag == "jikikeri" && tdk == 0 && patan >= 10)
         {
             patan = 80;
             life -= 30;

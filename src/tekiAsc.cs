@@ -409,9 +409,8 @@ public class tekiAsc : MonoBehaviour {
               van.transform.parent = transform;
               van.GetComponent<Transform>().localPosition = new Vector3(0.0f, 4.0f, 0.0f);
               int rand2 = 1;
-              // rand is a float, so rand%2 == 0 is rare and the flag tilts to -60 (rand2 = 1)
-              // almost every time, with -120 only on an exact even value.
-              if(rand%2 == 0){
+              // The whole part of rand picks the tilt: odd gives -60 (rand2 = 1), even -120.
+              if((int)rand%2 == 0){
                 rand2 = -1;
               }
               van.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90+30*rand2,90,-90));
@@ -435,7 +434,7 @@ public class tekiAsc : MonoBehaviour {
             
             tekiA_cube.GetComponent<SkinnedMeshRenderer> ().material.color =  new Vector4(1, 1, 1, 1f);
              
-            tda = 0;
+            tda = 0; tdb = 0; tdk = 0;
             patan = 30;
           }
         }
@@ -451,7 +450,7 @@ public class tekiAsc : MonoBehaviour {
             anime.SetInteger("ani",ani);
             tekiA_cube.GetComponent<SkinnedMeshRenderer> ().material.color =  new Vector4(1, 1, 1, 1f);
              
-            tdb = 0;
+            tda = 0; tdb = 0; tdk = 0;
             patan = 30;
           }
         }
@@ -465,7 +464,7 @@ public class tekiAsc : MonoBehaviour {
             anime.SetInteger("ani",ani);
             tekiA_cube.GetComponent<SkinnedMeshRenderer> ().material.color =  new Vector4(1, 1, 1, 1f);
             
-            tdk = 0;
+            tda = 0; tdb = 0; tdk = 0;
             patan = 30;
           }
         }
@@ -562,7 +561,7 @@ public class tekiAsc : MonoBehaviour {
   
   /// <summary>
   /// Runs every physics step while overlapping, so the tda/tdb/tdk guards keep one sword or kick
-  /// contact from taking life again on every frame; each guard resets to 0 only when its knockback
+  /// contact from taking life again on every frame; the guards reset to 0 only when the knockback
   /// in case 85 ends.
   /// </summary>
   void OnTriggerStay(Collider atari){//あたった時に呼び出される

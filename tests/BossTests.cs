@@ -44,6 +44,11 @@ public class BossTests
 		g.Strike(boss.gameObject, () => boss.life);
 		Assert.Equal(290f, boss.life);
 		g.Until(() => boss.patan == 30, 30);
+		g.Touch(boss.gameObject, g.zakuro.gekiA, g.zakuro.gekiK);
+		Assert.Equal(250f, boss.life);
+		g.Until(() => boss.patan == 30, 30);
+		g.Touch(boss.gameObject, g.zakuro.gekiK);
+		Assert.Equal(220f, boss.life);
 
 		boss.life = 160f;
 		g.Strike(boss.gameObject, () => boss.life);
@@ -75,6 +80,8 @@ public class BossTests
 		Assert.Equal(g.scene.mein.transform, tornado.transform.parent);
 		g.Until(() => boss.patan == 30, 250);
 		g.Until(() => boss.transform.FindChild("ken_bB(Clone)") != null);
+		g.Touch(boss.gameObject, g.zakuro.gekiB, g.zakuro.gekiK);
+		Assert.Equal(340f, boss.life);
 
 		boss.life = 160f;
 		g.Strike(boss.gameObject, () => boss.life);
@@ -190,6 +197,11 @@ public class BossTests
 		Assert.Equal(20f, boss.life);
 		g.Strike(boss.gameObject, () => boss.life, true);
 		Assert.Equal("day", RenderSettings.skybox.name);
+		Vector3 at = boss.transform.position;
+		g.player.position = at + new Vector3(-5f, 0f, -4f);
+		boss.ts = 1;
+		g.Run(10);
+		Assert.True(boss.transform.position.x - at.x > 2f && boss.transform.position.z - at.z > 0.5f);
 		g.Until(() => g.mein.dankai == 75, 300);
 		g.Until(() => g.mein.dankai == 1000, 60);
 		Assert.Equal((1000, 1000), (g.kamera.patan, setu.GetComponent<setusc>().patan));

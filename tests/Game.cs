@@ -75,6 +75,14 @@ public class Game
 
 	public T Boss<T>() => Live<T>().Single();
 
+	/// <summary>zakuro's attacks (gekiA, gekiB, gekiK...) all on the target in one frame, in this order.</summary>
+	public void Touch(GameObject target, params GameObject[] hits)
+	{
+		List<UnityEngine.Object> placed = hits.Select(h => UnityEngine.Object.Instantiate(h, target.transform.position, Quaternion.Euler(0f, 0f, 0f))).ToList();
+		Run(1);
+		placed.ForEach(UnityEngine.Object.Destroy);
+	}
+
 	/// <summary>
 	/// Slashes at a target until its life drops: zakuro, kept alive, stands beside it facing +z and
 	/// slashes (heavy: dash, then the dash slash).
