@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -11,19 +10,17 @@ public class zakurosc : MonoBehaviour
 {
 	private void Start()
 	{
-		audioSource = base.gameObject.GetComponent<AudioSource>();
+		audioSource = gameObject.GetComponent<AudioSource>();
 		mein = GameObject.Find("mein");
-		tra = base.GetComponent<Transform>();
-		anime = base.GetComponent<Animator>();
+		tra = GetComponent<Transform>();
+		anime = GetComponent<Animator>();
 	}
 
 	private void Update()
 	{
-		Vector3 position = base.transform.position;
-		// The switch value is copied into num before any case runs, so a state change made this
-		// frame only takes effect on the next Update.
-		int num = patan;
-		switch (num)
+		Vector3 mypos = transform.position;
+		// A state change made this frame only takes effect on the next Update.
+		switch (patan)
 		{
 		// Dash setup runs for exactly one frame and always ends in state 300. If no arrow key is
 		// held, kaku keeps its previous value, so the dash goes in the last facing direction.
@@ -111,7 +108,7 @@ public class zakurosc : MonoBehaviour
 			// (sokud, 0, 0).
 			zss = Mathf.Cos(kaku * 3.1415927f / 180f) * sokud;
 			xss = Mathf.Sin(kaku * 3.1415927f / 180f) * sokud;
-			base.GetComponent<AudioSource>().pitch = 1.5f;
+			GetComponent<AudioSource>().pitch = 1.5f;
 			audioSource.PlayOneShot(janpu);
 			patan = 300;
 			break;
@@ -122,8 +119,8 @@ public class zakurosc : MonoBehaviour
 			ta++;
 			if (ta == 1)
 			{
-				GameObject dassyuObject = (GameObject)UnityEngine.Object.Instantiate(dassyu, base.transform.position, base.transform.rotation);
-				dassyuObject.GetComponent<Transform>().localPosition = new Vector3(position.x, 0.01f, position.z);
+				GameObject dassyuObject = (GameObject)Instantiate(dassyu, transform.position, transform.rotation);
+				dassyuObject.GetComponent<Transform>().localPosition = new Vector3(mypos.x, 0.01f, mypos.z);
 				dassyuObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, kaku, 0f));
 				zakuro_cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(2f, 2f, 2f, 1f);
 			}
@@ -135,7 +132,7 @@ public class zakurosc : MonoBehaviour
 				gekiZ = GameObject.Find("dassyu_a(Clone)");
 				if (gekiZ != null)
 				{
-					UnityEngine.Object.Destroy(gekiZ.gameObject);
+					Destroy(gekiZ.gameObject);
 				}
 			}
 			if (ta < 50)
@@ -177,7 +174,7 @@ public class zakurosc : MonoBehaviour
 				gekiZ = GameObject.Find("dassyu_a(Clone)");
 				if (gekiZ != null)
 				{
-					UnityEngine.Object.Destroy(gekiZ.gameObject);
+					Destroy(gekiZ.gameObject);
 				}
 				zakuro_cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
 				kasokuK = 0f;
@@ -212,14 +209,14 @@ public class zakurosc : MonoBehaviour
 			ta++;
 			if (ta == 4)
 			{
-				base.GetComponent<AudioSource>().pitch = 1f;
+				GetComponent<AudioSource>().pitch = 1f;
 				audioSource.PlayOneShot(ken_a);
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(syuri, base.transform.position, base.transform.rotation);
-				gameObject.GetComponent<Transform>().localPosition = new Vector3(position.x, 1f, position.z);
-				gameObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
+				GameObject syuriObject = (GameObject)Instantiate(syuri, transform.position, transform.rotation);
+				syuriObject.GetComponent<Transform>().localPosition = new Vector3(mypos.x, 1f, mypos.z);
+				syuriObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
 				// The spawned syurisc object receives the facing angle, presumably to travel that
 				// way.
-				gameObject.GetComponent<syurisc>().kakuT = kaku;
+				syuriObject.GetComponent<syurisc>().kakuT = kaku;
 			}
 			if (ta < 15)
 			{
@@ -246,30 +243,30 @@ public class zakurosc : MonoBehaviour
 			ta++;
 			if (ta == 4)
 			{
-				base.GetComponent<AudioSource>().pitch = 0.8f;
+				GetComponent<AudioSource>().pitch = 0.8f;
 				audioSource.PlayOneShot(ken_a);
-				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(gekiB, base.transform.position, base.transform.rotation);
-				gameObject2.transform.parent = base.transform;
+				GameObject gekiBObject = (GameObject)Instantiate(gekiB, transform.position, transform.rotation);
+				gekiBObject.transform.parent = transform;
 				if (isyou == 1)
 				{
-					gameObject2.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
+					gekiBObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
 				}
 				else if (isyou == 2)
 				{
-					gameObject2.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
+					gekiBObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
 				}
-				gameObject2.GetComponent<Transform>().localPosition = new Vector3(0.8f, 2.8f, 0f);
-				gameObject2.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(65f, 78f, 90f));
+				gekiBObject.GetComponent<Transform>().localPosition = new Vector3(0.8f, 2.8f, 0f);
+				gekiBObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(65f, 78f, 90f));
 				// The effect scale follows the character look through saizu. For example, isyou 1
 				// gives 5×1.5 = 7.5.
-				gameObject2.GetComponent<Transform>().localScale = new Vector3(5f * saizu, 5f * saizu, 5f * saizu);
+				gekiBObject.GetComponent<Transform>().localScale = new Vector3(5f * saizu, 5f * saizu, 5f * saizu);
 			}
 			if (ta == 15)
 			{
 				gekiZ = GameObject.Find("kengekiB(Clone)");
 				if (gekiZ != null)
 				{
-					UnityEngine.Object.Destroy(gekiZ.gameObject);
+					Destroy(gekiZ.gameObject);
 				}
 			}
 			if (ta < 30)
@@ -315,7 +312,7 @@ public class zakurosc : MonoBehaviour
 		case 1001:
 			break;
 		default:
-			switch (num)
+			switch (patan)
 			{
 			// State 0 resets looks and stats per isyou. An isyou outside 0-2 keeps the previous
 			// mesh, saizu and speed. Life is set back to 10.
@@ -324,7 +321,7 @@ public class zakurosc : MonoBehaviour
 				anime.SetInteger("anidame", 0);
 				anime.SetInteger("aniken", 0);
 				zakuro_cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
-				base.GetComponent<BoxCollider>().enabled = true;
+				GetComponent<BoxCollider>().enabled = true;
 				if (isyou == 0)
 				{
 					zakuro_cube.GetComponent<SkinnedMeshRenderer>().sharedMesh = moderua;
@@ -467,11 +464,11 @@ public class zakurosc : MonoBehaviour
 				}
 				else
 				{
-					Vector3 position2 = boss.transform.position;
+					Vector3 bosspos = boss.transform.position;
 					// Atan2(dx, dz) gives the heading toward the boss in Unity's yaw convention.
 					// For example, a boss directly at +x gives 90.
-					kakubo = Mathf.Atan2(position2.x - position.x, position2.z - position.z) * 57.29578f;
-					kyori = Mathf.Sqrt(Mathf.Pow(position2.z - position.z, 2f) + Mathf.Pow(position2.x - position.x, 2f));
+					kakubo = Mathf.Atan2(bosspos.x - mypos.x, bosspos.z - mypos.z) * 57.29578f;
+					kyori = Mathf.Sqrt(Mathf.Pow(bosspos.z - mypos.z, 2f) + Mathf.Pow(bosspos.x - mypos.x, 2f));
 					// Moving toward the boss stops within 5 units, and strafing stops within 6, so
 					// the player cannot walk into or orbit tightly around the boss. Backing away
 					// has no limit.
@@ -504,20 +501,20 @@ public class zakurosc : MonoBehaviour
 					ta++;
 					if (ta == 4)
 					{
-						base.GetComponent<AudioSource>().pitch = 2f;
+						GetComponent<AudioSource>().pitch = 2f;
 						audioSource.PlayOneShot(ken_a);
-						GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(gekiA, base.transform.position, base.transform.rotation);
-						gameObject3.transform.parent = base.transform;
-						gameObject3.GetComponent<Transform>().localPosition = new Vector3(0f, 1.23f, 0f);
-						gameObject3.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
-						gameObject3.GetComponent<Transform>().localScale = new Vector3(4f, 4f, 4f);
+						GameObject gekiAObject = (GameObject)Instantiate(gekiA, transform.position, transform.rotation);
+						gekiAObject.transform.parent = transform;
+						gekiAObject.GetComponent<Transform>().localPosition = new Vector3(0f, 1.23f, 0f);
+						gekiAObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
+						gekiAObject.GetComponent<Transform>().localScale = new Vector3(4f, 4f, 4f);
 					}
 					if (ta == 12)
 					{
 						gekiZ = GameObject.Find("kengekiA(Clone)");
 						if (gekiZ != null)
 						{
-							UnityEngine.Object.Destroy(gekiZ.gameObject);
+							Destroy(gekiZ.gameObject);
 						}
 					}
 					if (ta > 4 && ta < 20)
@@ -538,7 +535,7 @@ public class zakurosc : MonoBehaviour
 						gekiZ = GameObject.Find("kengekiA(Clone)");
 						if (gekiZ != null)
 						{
-							UnityEngine.Object.Destroy(gekiZ.gameObject);
+							Destroy(gekiZ.gameObject);
 						}
 						kasokuK = 0f;
 						aniken = 2;
@@ -549,7 +546,7 @@ public class zakurosc : MonoBehaviour
 						gekiZ = GameObject.Find("kengekiA(Clone)");
 						if (gekiZ != null)
 						{
-							UnityEngine.Object.Destroy(gekiZ.gameObject);
+							Destroy(gekiZ.gameObject);
 						}
 						sokud = 0.2f;
 						kasokuK = 0f;
@@ -574,19 +571,19 @@ public class zakurosc : MonoBehaviour
 					ta++;
 					if (ta == 6)
 					{
-						base.GetComponent<AudioSource>().pitch = 1.2f;
+						GetComponent<AudioSource>().pitch = 1.2f;
 						audioSource.PlayOneShot(ken_a);
-						GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(gekiC, base.transform.position, base.transform.rotation);
-						gameObject4.transform.parent = base.transform;
-						gameObject4.GetComponent<Transform>().localPosition = new Vector3(0f, 1.5f, 2f);
-						gameObject4.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
+						GameObject gekiCObject = (GameObject)Instantiate(gekiC, transform.position, transform.rotation);
+						gekiCObject.transform.parent = transform;
+						gekiCObject.GetComponent<Transform>().localPosition = new Vector3(0f, 1.5f, 2f);
+						gekiCObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
 					}
 					if (ta == 14)
 					{
 						gekiZ = GameObject.Find("kengekiC(Clone)");
 						if (gekiZ != null)
 						{
-							UnityEngine.Object.Destroy(gekiZ.gameObject);
+							Destroy(gekiZ.gameObject);
 						}
 					}
 					if (ta > 4 && ta < 20)
@@ -604,7 +601,7 @@ public class zakurosc : MonoBehaviour
 						gekiZ = GameObject.Find("kengekiC(Clone)");
 						if (gekiZ != null)
 						{
-							UnityEngine.Object.Destroy(gekiZ.gameObject);
+							Destroy(gekiZ.gameObject);
 						}
 						kasokuK = 0f;
 						aniken = 3;
@@ -615,7 +612,7 @@ public class zakurosc : MonoBehaviour
 						gekiZ = GameObject.Find("kengekiC(Clone)");
 						if (gekiZ != null)
 						{
-							UnityEngine.Object.Destroy(gekiZ.gameObject);
+							Destroy(gekiZ.gameObject);
 						}
 						sokud = 0.3f;
 						kasokuK = 0f;
@@ -636,30 +633,30 @@ public class zakurosc : MonoBehaviour
 					ta++;
 					if (ta == 1)
 					{
-						base.GetComponent<AudioSource>().pitch = 0.4f;
+						GetComponent<AudioSource>().pitch = 0.4f;
 						audioSource.PlayOneShot(ken_a);
 					}
 					if (ta == 7)
 					{
-						GameObject gameObject5 = (GameObject)UnityEngine.Object.Instantiate(gekiMARU, base.transform.position, base.transform.rotation);
-						gameObject5.transform.parent = base.transform;
+						GameObject gekiMARUObject = (GameObject)Instantiate(gekiMARU, transform.position, transform.rotation);
+						gekiMARUObject.transform.parent = transform;
 						if (isyou == 1)
 						{
-							gameObject5.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
+							gekiMARUObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
 							ken_hana.GetComponent<ParticleSystem>().Play();
 						}
 						else if (isyou == 2)
 						{
-							gameObject5.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
+							gekiMARUObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
 						}
-						gameObject5.GetComponent<Transform>().localPosition = new Vector3(0f, 1f, 0f);
+						gekiMARUObject.GetComponent<Transform>().localPosition = new Vector3(0f, 1f, 0f);
 					}
 					if (ta == 25)
 					{
 						gekiZ = GameObject.Find("kengekiMARU(Clone)");
 						if (gekiZ != null)
 						{
-							UnityEngine.Object.Destroy(gekiZ.gameObject);
+							Destroy(gekiZ.gameObject);
 						}
 					}
 					if (ta > 9 && ta < 25)
@@ -684,7 +681,7 @@ public class zakurosc : MonoBehaviour
 						gekiZ = GameObject.Find("kengekiMARU(Clone)");
 						if (gekiZ != null)
 						{
-							UnityEngine.Object.Destroy(gekiZ.gameObject);
+							Destroy(gekiZ.gameObject);
 						}
 						sokud = 0.4f;
 						kasokuK = 0f;
@@ -700,36 +697,36 @@ public class zakurosc : MonoBehaviour
 				ta++;
 				if (ta == 1)
 				{
-					base.GetComponent<AudioSource>().pitch = 2f;
+					GetComponent<AudioSource>().pitch = 2f;
 					audioSource.PlayOneShot(ken_a);
 				}
 				if (ta == 5)
 				{
-					GameObject gameObject6 = (GameObject)UnityEngine.Object.Instantiate(gekiK, base.transform.position, base.transform.rotation);
-					gameObject6.transform.parent = base.transform;
+					GameObject gekiKObject = (GameObject)Instantiate(gekiK, transform.position, transform.rotation);
+					gekiKObject.transform.parent = transform;
 					if (isyou == 1)
 					{
-						gameObject6.GetComponent<ParticleSystem>().startColor = new Color(2f, 0.5f, 0.5f, 1f);
-						gameObject6.GetComponent<Transform>().localScale = new Vector3(3f, 3f, 3f);
+						gekiKObject.GetComponent<ParticleSystem>().startColor = new Color(2f, 0.5f, 0.5f, 1f);
+						gekiKObject.GetComponent<Transform>().localScale = new Vector3(3f, 3f, 3f);
 					}
 					else if (isyou == 2)
 					{
 						// For isyou 2 the particle start colour is fully transparent.
-						gameObject6.GetComponent<ParticleSystem>().startColor = new Color(0f, 0f, 0f, 0f);
-						gameObject6.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
+						gekiKObject.GetComponent<ParticleSystem>().startColor = new Color(0f, 0f, 0f, 0f);
+						gekiKObject.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
 					}
 					else
 					{
-						gameObject6.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
+						gekiKObject.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
 					}
-					gameObject6.GetComponent<Transform>().localPosition = new Vector3(0f, 1.6f, 1.8f);
+					gekiKObject.GetComponent<Transform>().localPosition = new Vector3(0f, 1.6f, 1.8f);
 				}
 				if (ta == 15)
 				{
 					gekiZ = GameObject.Find("kengekiK(Clone)");
 					if (gekiZ != null)
 					{
-						UnityEngine.Object.Destroy(gekiZ.gameObject);
+						Destroy(gekiZ.gameObject);
 					}
 				}
 				if (ta < 15)
@@ -759,28 +756,28 @@ public class zakurosc : MonoBehaviour
 				ta++;
 				if (ta == 1)
 				{
-					base.GetComponent<AudioSource>().pitch = 1f;
+					GetComponent<AudioSource>().pitch = 1f;
 					audioSource.PlayOneShot(ken_a);
-					GameObject gameObject7 = (GameObject)UnityEngine.Object.Instantiate(gekiB, base.transform.position, base.transform.rotation);
-					gameObject7.transform.parent = base.transform;
+					GameObject gekiBObject = (GameObject)Instantiate(gekiB, transform.position, transform.rotation);
+					gekiBObject.transform.parent = transform;
 					if (isyou == 1)
 					{
-						gameObject7.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
+						gekiBObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
 					}
 					else if (isyou == 2)
 					{
-						gameObject7.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
+						gekiBObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
 					}
-					gameObject7.GetComponent<Transform>().localPosition = new Vector3(0.2f, 1.5f, 0f);
-					gameObject7.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0f, -98f, 0f));
-					gameObject7.GetComponent<Transform>().localScale = new Vector3(6f * saizu, 6f * saizu, 6f * saizu);
+					gekiBObject.GetComponent<Transform>().localPosition = new Vector3(0.2f, 1.5f, 0f);
+					gekiBObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0f, -98f, 0f));
+					gekiBObject.GetComponent<Transform>().localScale = new Vector3(6f * saizu, 6f * saizu, 6f * saizu);
 				}
 				if (ta == 20)
 				{
 					gekiZ = GameObject.Find("kengekiB(Clone)");
 					if (gekiZ != null)
 					{
-						UnityEngine.Object.Destroy(gekiZ.gameObject);
+						Destroy(gekiZ.gameObject);
 					}
 				}
 				if (ta < 30)
@@ -841,25 +838,25 @@ public class zakurosc : MonoBehaviour
 				zakuro_cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
 				if (life > 0)
 				{
-					base.GetComponent<BoxCollider>().enabled = true;
+					GetComponent<BoxCollider>().enabled = true;
 				}
 			}
 		}
-		// The bounds are checked using the position from before this frame's movement. The push
-		// back is 0.5 per frame, so an outside position is corrected over the following frames.
-		if (position.x > 40f)
+		// The bounds are checked using the mypos from before this frame's movement. The push
+		// back is 0.5 per frame, so an outside mypos is corrected over the following frames.
+		if (mypos.x > 40f)
 		{
 			tra.localPosition += new Vector3(-0.5f, 0f, 0f);
 		}
-		if (position.x < -40f)
+		if (mypos.x < -40f)
 		{
 			tra.localPosition += new Vector3(0.5f, 0f, 0f);
 		}
-		if (position.z > 30f)
+		if (mypos.z > 30f)
 		{
 			tra.localPosition += new Vector3(0f, 0f, -0.5f);
 		}
-		if (position.z < -30f)
+		if (mypos.z < -30f)
 		{
 			tra.localPosition += new Vector3(0f, 0f, 0.5f);
 		}
@@ -868,7 +865,7 @@ public class zakurosc : MonoBehaviour
 		if (life > 10)
 		{
 			life = 10;
-			lifebaa.GetComponent<Transform>().localScale = new Vector3((float)(100 * life), 100f, 1f);
+			lifebaa.GetComponent<Transform>().localScale = new Vector3(100 * life, 100f, 1f);
 		}
 	}
 
@@ -878,9 +875,9 @@ public class zakurosc : MonoBehaviour
 		// the enemy, so they cannot overlap the player.
 		if (atari.gameObject.tag == "teki")
 		{
-			Vector3 position = base.transform.position;
-			Vector3 position2 = atari.gameObject.transform.position;
-			kakun = Mathf.Atan2(position2.x - position.x, position2.z - position.z) * 57.29578f;
+			Vector3 mypos = transform.position;
+			Vector3 ataripos = atari.gameObject.transform.position;
+			kakun = Mathf.Atan2(ataripos.x - mypos.x, ataripos.z - mypos.z) * 57.29578f;
 			atari.gameObject.GetComponent<Transform>().localPosition += new Vector3(Mathf.Sin(kakun * 3.1415927f / 180f) * 0.2f, 0f, Mathf.Cos(kakun * 3.1415927f / 180f) * 0.2f);
 		}
 		// The player cannot be hurt while dashing (states 299 and 300).
@@ -888,13 +885,13 @@ public class zakurosc : MonoBehaviour
 		{
 			if (atari.gameObject.tag == "tekiken" || atari.gameObject.tag == "tekikenb" || atari.gameObject.tag == "mukade")
 			{
-				base.GetComponent<AudioSource>().pitch = 1f;
+				GetComponent<AudioSource>().pitch = 1f;
 				audioSource.PlayOneShot(dame);
-				Vector3 position3 = base.transform.position;
-				Vector3 position4 = atari.gameObject.transform.position;
+				Vector3 mypos = transform.position;
+				Vector3 ataripos = atari.gameObject.transform.position;
 				// The knockback direction is opposite to the attacker. tekiken pushes back 0.1 per
 				// frame, while tekikenb and mukade push back 0.4.
-				kakun = Mathf.Atan2(position4.x - position3.x, position4.z - position3.z) * 57.29578f;
+				kakun = Mathf.Atan2(ataripos.x - mypos.x, ataripos.z - mypos.z) * 57.29578f;
 				if (atari.gameObject.tag == "tekiken")
 				{
 					xss = Mathf.Sin(kakun * 3.1415927f / 180f) * -0.1f;
@@ -906,41 +903,41 @@ public class zakurosc : MonoBehaviour
 					zss = Mathf.Cos(kakun * 3.1415927f / 180f) * -0.4f;
 				}
 				life--;
-				lifebaa.GetComponent<Transform>().localScale = new Vector3((float)(100 * life), 100f, 1f);
+				lifebaa.GetComponent<Transform>().localScale = new Vector3(100 * life, 100f, 1f);
 				anidame = 1;
 				// Every active sword effect is removed so an attack cannot continue after the
 				// player is interrupted.
 				gekiZ = GameObject.Find("kengekiA(Clone)");
 				if (gekiZ != null)
 				{
-					UnityEngine.Object.Destroy(gekiZ.gameObject);
+					Destroy(gekiZ.gameObject);
 				}
 				gekiZ = GameObject.Find("kengekiB(Clone)");
 				if (gekiZ != null)
 				{
-					UnityEngine.Object.Destroy(gekiZ.gameObject);
+					Destroy(gekiZ.gameObject);
 				}
 				gekiZ = GameObject.Find("kengekiC(Clone)");
 				if (gekiZ != null)
 				{
-					UnityEngine.Object.Destroy(gekiZ.gameObject);
+					Destroy(gekiZ.gameObject);
 				}
 				gekiZ = GameObject.Find("kengekiK(Clone)");
 				if (gekiZ != null)
 				{
-					UnityEngine.Object.Destroy(gekiZ.gameObject);
+					Destroy(gekiZ.gameObject);
 				}
 				gekiZ = GameObject.Find("kengekiMARU(Clone)");
 				if (gekiZ != null)
 				{
-					UnityEngine.Object.Destroy(gekiZ.gameObject);
+					Destroy(gekiZ.gameObject);
 				}
-				base.GetComponent<Animator>().SetInteger("anidame", anidame);
+				GetComponent<Animator>().SetInteger("anidame", anidame);
 				dameefe.GetComponent<ParticleSystem>().Play();
 				zakuro_cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(2f, 2f, 2f, 1f);
 				// Disabling the collider prevents OnTriggerStay from removing more than one life
 				// per hit. td=1 starts the timer that turns it back on.
-				base.GetComponent<BoxCollider>().enabled = false;
+				GetComponent<BoxCollider>().enabled = false;
 				kasokuK = 0f;
 				ta = 0;
 				td = 1;
