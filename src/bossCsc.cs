@@ -90,9 +90,8 @@ public class bossCsc : MonoBehaviour
 				patan=20;
 				break;
 			case 20:
-				// Atan2 takes (dx, dz) so that 0 degrees faces +Z and 90 faces +X, matching Unity
-				// yaw; 57.29578 converts radians to degrees.
-				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
+				// Atan2 takes (dx, dz) so that 0 degrees faces +Z and 90 faces +X, matching Unity yaw.
+				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				ta++;
 				// After 23 frames of facing the player, the boss starts a move. The colour is
@@ -127,7 +126,7 @@ public class bossCsc : MonoBehaviour
 			// 2 to 3 to 1. The step is speed (0.8) per frame, so arrival needs a radius above 0.8;
 			// the radius of 1 keeps the boss from overshooting and circling.
 			case 21:
-				rolly=Mathf.Atan2(15-a.x,20-a.z)*57.29578f;
+				rolly=Mathf.Atan2(15-a.x,20-a.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				tra.localPosition+=new Vector3(Mathf.Sin(rolly*Mathf.PI/180)*speed,0,Mathf.Cos(rolly*Mathf.PI/180)*speed);
 				kyori=Mathf.Sqrt(Mathf.Pow(15-a.x,2)+Mathf.Pow(20-a.z,2));
@@ -150,7 +149,7 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 22:
-				rolly=Mathf.Atan2(3-a.x,5-a.z)*57.29578f;
+				rolly=Mathf.Atan2(3-a.x,5-a.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				tra.localPosition+=new Vector3(Mathf.Sin(rolly*Mathf.PI/180)*speed,0,Mathf.Cos(rolly*Mathf.PI/180)*speed);
 				kyori=Mathf.Sqrt(Mathf.Pow(3-a.x,2)+Mathf.Pow(5-a.z,2));
@@ -171,7 +170,7 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 23:
-				rolly=Mathf.Atan2(-17-a.x,15-a.z)*57.29578f;
+				rolly=Mathf.Atan2(-17-a.x,15-a.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				tra.localPosition+=new Vector3(Mathf.Sin(rolly*Mathf.PI/180)*speed,0,Mathf.Cos(rolly*Mathf.PI/180)*speed);
 				kyori=Mathf.Sqrt(Mathf.Pow(-17-a.x,2)+Mathf.Pow(15-a.z,2));
@@ -195,7 +194,7 @@ public class bossCsc : MonoBehaviour
 			// goes fully opaque at frame 40. After that, a player within 12.8 units gets a sword
 			// swing; otherwise a shockwave charge starts once th passes 120.
 			case 30://技選択
-				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
+				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				// tagekai grows without bound; only its value modulo 360 matters for the spin.
 				tagekai=tagekai+2;
@@ -320,7 +319,7 @@ public class bossCsc : MonoBehaviour
 					tage.GetComponent<ParticleSystem>().loop=true;
 					tage.GetComponent<ParticleSystem>().Play();
 				}
-				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
+				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				ta++;
 				if(ta>5)
@@ -338,12 +337,12 @@ public class bossCsc : MonoBehaviour
 			// From here on, zakuro is pushed back 0.07 per frame, opposite to the boss-to-player
 			// direction.
 			case 65:
-				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
+				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
 				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);
 
 				// Retreats to (-4,-5) with the collider off, then settles into the loop of cases
 				// 68, 69 and 70.
-				rolly=Mathf.Atan2(-4-a.x,-5-a.z)*57.29578f;
+				rolly=Mathf.Atan2(-4-a.x,-5-a.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				tra.localPosition+=new Vector3(Mathf.Sin(rolly*Mathf.PI/180)*speed,0,Mathf.Cos(rolly*Mathf.PI/180)*speed);
 				kyori=Mathf.Sqrt(Mathf.Pow(-4-a.x,2)+Mathf.Pow(-5-a.z,2));
@@ -358,10 +357,10 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 68:
-				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
+				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
 				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);
 
-				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
+				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				th++;
 				// keitai alternates between 10 and 20, so every 41 frames the attacks switch
@@ -396,7 +395,7 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 69:
-				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
+				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
 				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);
 
 				ta++;
@@ -422,7 +421,7 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 70:
-				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
+				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
 				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.1f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.1f);
 				ta++;
 				// From frame 51 the boss can be hit again, though it stays in 70 until ta passes
@@ -551,7 +550,7 @@ public class bossCsc : MonoBehaviour
 				if(tdb>=1)
 				{
 					tdb++;
-					kakua=Mathf.Atan2(b.x-a.x,b.z-a.z)*57.29578f;
+					kakua=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
 					tra.localPosition+=new Vector3(Mathf.Sin(kakua*Mathf.PI/180)*-0.6f,0,Mathf.Cos(kakua*Mathf.PI/180)*-0.6f);
 					if(tdb>8)
 					{

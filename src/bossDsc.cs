@@ -624,8 +624,8 @@ public class bossDsc : MonoBehaviour
 				// The target is the point 10 units from the origin on the side opposite the
 				// player. For example, with the player at (0, -5), the target is (0, 10).
 				kaiten = Mathf.Atan2(0 - Zpos.x, 0 - Zpos.z) * Mathf.Rad2Deg;
-				mmx = 10.0f * Mathf.Sin(0.017453292f * kaiten);
-				mmz = 10.0f * Mathf.Cos(0.017453292f * kaiten);
+				mmx = 10.0f * Mathf.Sin(Mathf.Deg2Rad * kaiten);
+				mmz = 10.0f * Mathf.Cos(Mathf.Deg2Rad * kaiten);
 
 				// Each frame the boss covers 1/(10 + kasoku) of the gap to the target. For a gap
 				// of 4 units, that is 0.4 when kasoku is 0 and 0.2 right after a shot, when kasoku

@@ -207,8 +207,8 @@ public class kamerasc : MonoBehaviour {
 			// offset 2.5 degrees.
 			kaku = Mathf.Atan2(zaku.x - bosspos2.x,zaku.z - bosspos2.z)*180/Mathf.PI +2.5f;
 			kyori = Mathf.Sqrt(Mathf.Pow(bosspos2.z-zaku.z,2)+Mathf.Pow(bosspos2.x-zaku.x,2))+8;
-			mmx = kyori*Mathf.Sin(0.017453292f*kaku) + bosspos2.x;
-			mmz = kyori*Mathf.Cos(0.017453292f*kaku) + bosspos2.z;
+			mmx = kyori*Mathf.Sin(Mathf.Deg2Rad*kaku) + bosspos2.x;
+			mmz = kyori*Mathf.Cos(Mathf.Deg2Rad*kaku) + bosspos2.z;
 			// yure here is the value from the previous frame, since the shake is updated below.
 			tra.localPosition = new Vector3(mmx,3f + yure,mmz);
 
@@ -530,8 +530,8 @@ public class kamerasc : MonoBehaviour {
 			kaku += (0f - kaku)/30f;
 			// Orbit radius shrinks from 24 to 4 and height from 15 to 0 while the angle turns from
 			// 420 to 120 degrees.
-			mmx = (20f*kaku+4f)*Mathf.Cos(0.017453292f*(120f+300f*kaku)) + zaku.x;
-			mmz = (20f*kaku+4f)*Mathf.Sin(0.017453292f*(120f+300f*kaku)) + zaku.z;
+			mmx = (20f*kaku+4f)*Mathf.Cos(Mathf.Deg2Rad*(120f+300f*kaku)) + zaku.x;
+			mmz = (20f*kaku+4f)*Mathf.Sin(Mathf.Deg2Rad*(120f+300f*kaku)) + zaku.z;
 			tra.position = new Vector3(mmx,15f*kaku,mmz);
 			// Below 0.05, about 90 frames after kaku = 1, the spiral ends.
 			if(kaku < 0.05f){
@@ -553,8 +553,8 @@ public class kamerasc : MonoBehaviour {
 			tra.localRotation = Quaternion.Euler(new Vector3(50f,rolly,0f));
 			kaku += 0.4f;
 			// Circles zakuro at radius 15, 0.4 degrees per frame, always looking at it.
-			mmx = 15f*Mathf.Cos(0.017453292f*(kaku)) + zaku.x;
-			mmz = 15f*Mathf.Sin(0.017453292f*(kaku)) + zaku.z;
+			mmx = 15f*Mathf.Cos(Mathf.Deg2Rad*(kaku)) + zaku.x;
+			mmz = 15f*Mathf.Sin(Mathf.Deg2Rad*(kaku)) + zaku.z;
 			tra.position = new Vector3(mmx,18f,mmz);
 			break;
 

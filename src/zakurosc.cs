@@ -106,8 +106,8 @@ public class zakurosc : MonoBehaviour
 			tra.localRotation = Quaternion.Euler(new Vector3(0f, kaku, 0f));
 			// Unity's forward is +z, so cos goes to z and sin goes to x. At kaku=90 the step is
 			// (sokud, 0, 0).
-			zss = Mathf.Cos(kaku * 3.1415927f / 180f) * sokud;
-			xss = Mathf.Sin(kaku * 3.1415927f / 180f) * sokud;
+			zss = Mathf.Cos(kaku * Mathf.PI / 180f) * sokud;
+			xss = Mathf.Sin(kaku * Mathf.PI / 180f) * sokud;
 			GetComponent<AudioSource>().pitch = 1.5f;
 			audioSource.PlayOneShot(janpu);
 			patan = 300;
@@ -153,8 +153,8 @@ public class zakurosc : MonoBehaviour
 					// once kasokuK reaches sokud.
 					kasokuK += sokud / 10f;
 				}
-				zss = Mathf.Cos(kaku * 3.1415927f / 180f) * (sokud - kasokuK);
-				xss = Mathf.Sin(kaku * 3.1415927f / 180f) * (sokud - kasokuK);
+				zss = Mathf.Cos(kaku * Mathf.PI / 180f) * (sokud - kasokuK);
+				xss = Mathf.Sin(kaku * Mathf.PI / 180f) * (sokud - kasokuK);
 				tra.localPosition += new Vector3(xss, 0f, zss);
 			}
 			if (ta > 55)
@@ -226,8 +226,8 @@ public class zakurosc : MonoBehaviour
 					// 0.3, so the step ends near zero.
 					kasokuK += 0.02f;
 				}
-				zss = Mathf.Cos(kaku * 3.1415927f / 180f) * (0.3f - kasokuK);
-				xss = Mathf.Sin(kaku * 3.1415927f / 180f) * (0.3f - kasokuK);
+				zss = Mathf.Cos(kaku * Mathf.PI / 180f) * (0.3f - kasokuK);
+				xss = Mathf.Sin(kaku * Mathf.PI / 180f) * (0.3f - kasokuK);
 				tra.localPosition += new Vector3(xss, 0f, zss);
 			}
 			if (ta > 15)
@@ -275,8 +275,8 @@ public class zakurosc : MonoBehaviour
 				{
 					kasokuK += 0.01f;
 				}
-				zss = Mathf.Cos(kaku * 3.1415927f / 180f) * (0.3f - kasokuK);
-				xss = Mathf.Sin(kaku * 3.1415927f / 180f) * (0.3f - kasokuK);
+				zss = Mathf.Cos(kaku * Mathf.PI / 180f) * (0.3f - kasokuK);
+				xss = Mathf.Sin(kaku * Mathf.PI / 180f) * (0.3f - kasokuK);
 				tra.localPosition += new Vector3(xss, 0f, zss);
 			}
 			if (ta > 30)
@@ -467,29 +467,29 @@ public class zakurosc : MonoBehaviour
 					Vector3 bosspos = boss.transform.position;
 					// Atan2(dx, dz) gives the heading toward the boss in Unity's yaw convention.
 					// For example, a boss directly at +x gives 90.
-					kakubo = Mathf.Atan2(bosspos.x - mypos.x, bosspos.z - mypos.z) * 57.29578f;
+					kakubo = Mathf.Atan2(bosspos.x - mypos.x, bosspos.z - mypos.z) * Mathf.Rad2Deg;
 					kyori = Mathf.Sqrt(Mathf.Pow(bosspos.z - mypos.z, 2f) + Mathf.Pow(bosspos.x - mypos.x, 2f));
 					// Moving toward the boss stops within 5 units, and strafing stops within 6, so
 					// the player cannot walk into or orbit tightly around the boss. Backing away
 					// has no limit.
 					if (Input.GetKey(KeyCode.UpArrow) && sousa && kyori > 5f)
 					{
-						tra.localPosition += new Vector3(Mathf.Sin(kakubo * 3.1415927f / 180f) * speed, 0f, Mathf.Cos(kakubo * 3.1415927f / 180f) * speed);
+						tra.localPosition += new Vector3(Mathf.Sin(kakubo * Mathf.PI / 180f) * speed, 0f, Mathf.Cos(kakubo * Mathf.PI / 180f) * speed);
 						kaku = kakubo;
 					}
 					if (Input.GetKey(KeyCode.DownArrow) && sousa)
 					{
-						tra.localPosition += new Vector3(Mathf.Sin(kakubo * 3.1415927f / 180f) * speed * -1f, 0f, Mathf.Cos(kakubo * 3.1415927f / 180f) * speed * -1f);
+						tra.localPosition += new Vector3(Mathf.Sin(kakubo * Mathf.PI / 180f) * speed * -1f, 0f, Mathf.Cos(kakubo * Mathf.PI / 180f) * speed * -1f);
 						kaku = kakubo + 180f;
 					}
 					if (Input.GetKey(KeyCode.RightArrow) && sousa && kyori > 6f)
 					{
-						tra.localPosition += new Vector3(Mathf.Sin((kakubo + 90f) * 3.1415927f / 180f) * speed, 0f, Mathf.Cos((kakubo + 90f) * 3.1415927f / 180f) * speed);
+						tra.localPosition += new Vector3(Mathf.Sin((kakubo + 90f) * Mathf.PI / 180f) * speed, 0f, Mathf.Cos((kakubo + 90f) * Mathf.PI / 180f) * speed);
 						kaku = kakubo + 90f;
 					}
 					if (Input.GetKey(KeyCode.LeftArrow) && sousa && kyori > 6f)
 					{
-						tra.localPosition += new Vector3(Mathf.Sin((kakubo - 90f) * 3.1415927f / 180f) * speed, 0f, Mathf.Cos((kakubo - 90f) * 3.1415927f / 180f) * speed);
+						tra.localPosition += new Vector3(Mathf.Sin((kakubo - 90f) * Mathf.PI / 180f) * speed, 0f, Mathf.Cos((kakubo - 90f) * Mathf.PI / 180f) * speed);
 						kaku = kakubo - 90f;
 					}
 				}
@@ -523,8 +523,8 @@ public class zakurosc : MonoBehaviour
 						{
 							kasokuK += 0.02f;
 						}
-						zss = Mathf.Cos(kaku * 3.1415927f / 180f) * (0.2f - kasokuK);
-						xss = Mathf.Sin(kaku * 3.1415927f / 180f) * (0.2f - kasokuK);
+						zss = Mathf.Cos(kaku * Mathf.PI / 180f) * (0.2f - kasokuK);
+						xss = Mathf.Sin(kaku * Mathf.PI / 180f) * (0.2f - kasokuK);
 						tra.localPosition += new Vector3(xss, 0f, zss);
 					}
 					// Combo stage 2 is only reachable when level ≥ 2, and stage 3 only when level
@@ -592,8 +592,8 @@ public class zakurosc : MonoBehaviour
 						{
 							kasokuK += 0.04f;
 						}
-						zss = Mathf.Cos(kaku * 3.1415927f / 180f) * (0.6f - kasokuK);
-						xss = Mathf.Sin(kaku * 3.1415927f / 180f) * (0.6f - kasokuK);
+						zss = Mathf.Cos(kaku * Mathf.PI / 180f) * (0.6f - kasokuK);
+						xss = Mathf.Sin(kaku * Mathf.PI / 180f) * (0.6f - kasokuK);
 						tra.localPosition += new Vector3(xss, 0f, zss);
 					}
 					if (ta > 6 && Input.GetKeyDown("z") && level >= 3f && sousa)
@@ -665,8 +665,8 @@ public class zakurosc : MonoBehaviour
 						{
 							kasokuK += 0.04f;
 						}
-						zss = Mathf.Cos(kaku * 3.1415927f / 180f) * (0.6f - kasokuK);
-						xss = Mathf.Sin(kaku * 3.1415927f / 180f) * (0.6f - kasokuK);
+						zss = Mathf.Cos(kaku * Mathf.PI / 180f) * (0.6f - kasokuK);
+						xss = Mathf.Sin(kaku * Mathf.PI / 180f) * (0.6f - kasokuK);
 						tra.localPosition += new Vector3(xss, 0f, zss);
 					}
 					if (ta > 45)
@@ -735,8 +735,8 @@ public class zakurosc : MonoBehaviour
 					{
 						kasokuK += 0.01f;
 					}
-					zss = Mathf.Cos(kaku * 3.1415927f / 180f) * (0.32f - kasokuK);
-					xss = Mathf.Sin(kaku * 3.1415927f / 180f) * (0.32f - kasokuK);
+					zss = Mathf.Cos(kaku * Mathf.PI / 180f) * (0.32f - kasokuK);
+					xss = Mathf.Sin(kaku * Mathf.PI / 180f) * (0.32f - kasokuK);
 					tra.localPosition += new Vector3(xss, 0f, zss);
 				}
 				if (ta > 15)
@@ -786,8 +786,8 @@ public class zakurosc : MonoBehaviour
 					{
 						kasokuK += 0.01f;
 					}
-					zss = Mathf.Cos(kaku * 3.1415927f / 180f) * (0.3f - kasokuK);
-					xss = Mathf.Sin(kaku * 3.1415927f / 180f) * (0.3f - kasokuK);
+					zss = Mathf.Cos(kaku * Mathf.PI / 180f) * (0.3f - kasokuK);
+					xss = Mathf.Sin(kaku * Mathf.PI / 180f) * (0.3f - kasokuK);
 					tra.localPosition += new Vector3(xss, 0f, zss);
 				}
 				if (ta > 30)
@@ -877,8 +877,8 @@ public class zakurosc : MonoBehaviour
 		{
 			Vector3 mypos = transform.position;
 			Vector3 ataripos = atari.gameObject.transform.position;
-			kakun = Mathf.Atan2(ataripos.x - mypos.x, ataripos.z - mypos.z) * 57.29578f;
-			atari.gameObject.GetComponent<Transform>().localPosition += new Vector3(Mathf.Sin(kakun * 3.1415927f / 180f) * 0.2f, 0f, Mathf.Cos(kakun * 3.1415927f / 180f) * 0.2f);
+			kakun = Mathf.Atan2(ataripos.x - mypos.x, ataripos.z - mypos.z) * Mathf.Rad2Deg;
+			atari.gameObject.GetComponent<Transform>().localPosition += new Vector3(Mathf.Sin(kakun * Mathf.PI / 180f) * 0.2f, 0f, Mathf.Cos(kakun * Mathf.PI / 180f) * 0.2f);
 		}
 		// The player cannot be hurt while dashing (states 299 and 300).
 		if (patan != 300 && patan != 299)
@@ -891,16 +891,16 @@ public class zakurosc : MonoBehaviour
 				Vector3 ataripos = atari.gameObject.transform.position;
 				// The knockback direction is opposite to the attacker. tekiken pushes back 0.1 per
 				// frame, while tekikenb and mukade push back 0.4.
-				kakun = Mathf.Atan2(ataripos.x - mypos.x, ataripos.z - mypos.z) * 57.29578f;
+				kakun = Mathf.Atan2(ataripos.x - mypos.x, ataripos.z - mypos.z) * Mathf.Rad2Deg;
 				if (atari.gameObject.tag == "tekiken")
 				{
-					xss = Mathf.Sin(kakun * 3.1415927f / 180f) * -0.1f;
-					zss = Mathf.Cos(kakun * 3.1415927f / 180f) * -0.1f;
+					xss = Mathf.Sin(kakun * Mathf.PI / 180f) * -0.1f;
+					zss = Mathf.Cos(kakun * Mathf.PI / 180f) * -0.1f;
 				}
 				else if (atari.gameObject.tag == "tekikenb" || atari.gameObject.tag == "mukade")
 				{
-					xss = Mathf.Sin(kakun * 3.1415927f / 180f) * -0.4f;
-					zss = Mathf.Cos(kakun * 3.1415927f / 180f) * -0.4f;
+					xss = Mathf.Sin(kakun * Mathf.PI / 180f) * -0.4f;
+					zss = Mathf.Cos(kakun * Mathf.PI / 180f) * -0.4f;
 				}
 				life--;
 				lifebaa.GetComponent<Transform>().localScale = new Vector3(100 * life, 100f, 1f);
