@@ -43,9 +43,9 @@ public class bossBsc : MonoBehaviour
 	void Start ()
 	{
 		audioSource=gameObject.GetComponent<AudioSource>();
-		mein=GameObject.Find("mein") as GameObject;
-		zakuro=GameObject.Find("zakuro") as GameObject;
-		kamera=GameObject.Find("kamera") as GameObject;
+		mein=GameObject.Find("mein");
+		zakuro=GameObject.Find("zakuro");
+		kamera=GameObject.Find("kamera");
 		tra = GetComponent<Transform>();
 		anime = GetComponent<Animator> ();
 	}

@@ -798,7 +798,7 @@ public class bossDsc : MonoBehaviour
 						newSGekiZ.GetComponent<Transform>().localPosition = new Vector3(auto.x, auto.y + 1.5f, auto.z - 0.5f);
 						newSGekiZ.transform.parent = transform;
 
-						float change = UnityEngine.Random.Range(0.0f, 180);
+						float change = Random.Range(0.0f, 180);
 						newSGekiZ.GetComponent<ParticleSystem>().startRotation = change;
 
 						audioSource.pitch = 1.0f;

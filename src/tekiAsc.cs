@@ -296,7 +296,7 @@ public class tekiAsc : MonoBehaviour {
           }
           // gekiZ is looked up by the clone's name, so it refers to the first child named
           // "ken_A(Clone)", which is the instance made just above while only one exists.
-          gekiZ = transform.gameObject.transform.FindChild("ken_A(Clone)").gameObject;
+          gekiZ = transform.FindChild("ken_A(Clone)").gameObject;
         }
         if(ta == 15){
           Destroy(gekiZ.gameObject);
