@@ -36,11 +36,11 @@ public class a_tesuto : MonoBehaviour {
 
 		if(tdb >= 1){				//投げ物　風車移動
 			tdb++;
-			Vector3 ac = transform.position;
-			Vector3 zk = zakuro.transform.position;
+			Vector3 mypos = transform.position;
+			Vector3 zakuropos = zakuro.transform.position;
 			// Atan2 takes (dx, dz) so 0 degrees points along +z, matching the Sin/Cos order used
 			// for movement; the negative step pushes away from zakuro.
-			kakua = Mathf.Atan2 (zk.x - ac.x , zk.z - ac.z) * Mathf.Rad2Deg;
+			kakua = Mathf.Atan2 (zakuropos.x - mypos.x , zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 			GetComponent<Transform>().localPosition += new Vector3(Mathf.Sin(kakua * Mathf.PI / 180) * -0.4f, 0f, Mathf.Cos(kakua * Mathf.PI / 180) * -0.4f);
 			
 			if(tdb > 5){

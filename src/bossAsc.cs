@@ -69,8 +69,8 @@ public class bossAsc : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		Vector3 ac = transform.position;
-		Vector3 zk = zakuro.transform.position;
+		Vector3 mypos = transform.position;
+		Vector3 zakuropos = zakuro.transform.position;
 
 		switch(patan){
 		// Runs once: registers this boss with the camera and zakuro, then parks in state 1, which
@@ -82,9 +82,9 @@ public class bossAsc : MonoBehaviour {
 			patan = 1;
 			break;
 		case 30:							//近づく
-			rolly = Mathf.Atan2 (zk.x - ac.x , zk.z - ac.z) * Mathf.Rad2Deg;
+			rolly = Mathf.Atan2 (zakuropos.x - mypos.x , zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 			tra.localRotation =Quaternion.Euler (new Vector3(0f,rolly,0f));
-			kyori = Mathf.Sqrt (Mathf.Pow((zk.z - ac.z),2) + Mathf.Pow((zk.x - ac.x),2));
+			kyori = Mathf.Sqrt (Mathf.Pow((zakuropos.z - mypos.z),2) + Mathf.Pow((zakuropos.x - mypos.x),2));
 			if(kyori > 8){
 				// Sideways step uses speed/2 while forward uses full speed, so diagonal approach
 				// is not uniform.
@@ -102,9 +102,9 @@ public class bossAsc : MonoBehaviour {
 			patan = 30;
 			break;
 		case 31:							//近づいて剣突き
-			rolly = Mathf.Atan2 (zk.x - ac.x , zk.z - ac.z) * Mathf.Rad2Deg;
+			rolly = Mathf.Atan2 (zakuropos.x - mypos.x , zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 			tra.localRotation =Quaternion.Euler (new Vector3(0f,rolly,0f));
-			kyori = Mathf.Sqrt (Mathf.Pow((zk.z - ac.z),2) + Mathf.Pow((zk.x - ac.x),2));
+			kyori = Mathf.Sqrt (Mathf.Pow((zakuropos.z - mypos.z),2) + Mathf.Pow((zakuropos.x - mypos.x),2));
 			if(kyori > 2.5){
 				tra.localPosition += new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * (speed/4), 0f, Mathf.Cos(rolly * Mathf.PI / 180) * (speed/4));
 			}
@@ -203,7 +203,7 @@ public class bossAsc : MonoBehaviour {
 					anime.SetInteger("ani", 100);	//モーション移る
 					
 						GameObject ki = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-						ki.GetComponent<Transform>().localPosition = new Vector3(ac.x, ac.y+1.5f, ac.z-0.5f);
+						ki.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y+1.5f, mypos.z-0.5f);
 						ki.transform.parent = transform;
 						float he = Random.Range(0.0f,180f);
 						ki.GetComponent<ParticleSystem>().startRotation = he;
@@ -248,7 +248,7 @@ public class bossAsc : MonoBehaviour {
 
 			if(tdb >= 1){
 				tdb++;
-				kakua = Mathf.Atan2 (zk.x - ac.x , zk.z - ac.z) * Mathf.Rad2Deg;
+				kakua = Mathf.Atan2 (zakuropos.x - mypos.x , zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 				tra.localPosition += new Vector3(Mathf.Sin(kakua * Mathf.PI / 180) * -0.6f, 0f, Mathf.Cos(kakua * Mathf.PI / 180) * -0.6f);
 				
 				if(tdb > 8){
@@ -294,7 +294,7 @@ public class bossAsc : MonoBehaviour {
 				anime.SetInteger("ani", 50);	//モーション移る
 				cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(4f, 4f, 4f, 1f);
 				// Heading toward the world origin, used to drive the boss during the scream.
-				kaku = Mathf.Atan2 (-ac.x , -ac.z) * Mathf.Rad2Deg;
+				kaku = Mathf.Atan2 (-mypos.x , -mypos.z) * Mathf.Rad2Deg;
 				kamera.GetComponent<kamerasc>().yurasi = true;
 				kamera.GetComponent<kamerasc>().patanb = 10;
 				patan = 300;
@@ -305,7 +305,7 @@ public class bossAsc : MonoBehaviour {
 				}
 			break;
 		case 210:					//発狂湧き出る　暗黒パワー
-			rolly = Mathf.Atan2 (zk.x - ac.x , zk.z - ac.z) * Mathf.Rad2Deg;
+			rolly = Mathf.Atan2 (zakuropos.x - mypos.x , zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 			tra.localRotation =Quaternion.Euler (new Vector3(0f,rolly,0f));
 			tra.localPosition += new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * (speed/8), 0f, Mathf.Cos(rolly * Mathf.PI / 180) * (speed/4));
 			ta++;
@@ -331,7 +331,7 @@ public class bossAsc : MonoBehaviour {
 			}
 			break;
 		case 300:					//発狂で大きな叫び声
-			rolly = Mathf.Atan2 (zk.x - ac.x , zk.z - ac.z) * Mathf.Rad2Deg;
+			rolly = Mathf.Atan2 (zakuropos.x - mypos.x , zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 			tra.localRotation =Quaternion.Euler (new Vector3(0f,rolly,0f));
 			tra.localPosition += new Vector3(Mathf.Sin(kaku * Mathf.PI / 180) * 0.4f, 0f, Mathf.Cos(kaku * Mathf.PI / 180) * 0.4f);
 			ta++;

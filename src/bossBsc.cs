@@ -50,8 +50,8 @@ public class bossBsc : MonoBehaviour
 		anime = GetComponent<Animator> ();
 	}
 	void Update () {
-		Vector3 ps=transform.position;
-		Vector3 pz=zakuro.transform.position;
+		Vector3 mypos=transform.position;
+		Vector3 zakuropos=zakuro.transform.position;
 		switch (patan) {
 		case 0:
 			tra.localRotation = Quaternion.Euler(0, 180, 0);
@@ -65,7 +65,7 @@ public class bossBsc : MonoBehaviour
 			break;
 		case 30:
 			// Atan2(dx,dz) gives the yaw in degrees with 0 along +Z, matching Euler's Y axis.
-			rolly = Mathf.Atan2(pz.x-ps.x, pz.z -ps.z) * Mathf.Rad2Deg;
+			rolly = Mathf.Atan2(zakuropos.x-mypos.x, zakuropos.z -mypos.z) * Mathf.Rad2Deg;
 			tra.localRotation = Quaternion.Euler(0, rolly, 0);
 			th++;
 			// About 100 frames of chasing without reaching close range starts the ground whirlwind
@@ -86,7 +86,7 @@ public class bossBsc : MonoBehaviour
 				ani=50;anime.SetInteger ("ani", ani);
 				patan=50;break;
 			}
-			kyori = Mathf.Sqrt(Mathf.Pow (pz.z-ps.z,2) + Mathf.Pow (pz.x-ps.x,2)); 
+			kyori = Mathf.Sqrt(Mathf.Pow (zakuropos.z-mypos.z,2) + Mathf.Pow (zakuropos.x-mypos.x,2)); 
 			if(kyori >3){
 				// Sideways speed is halved while forward speed is full, so the approach curves
 				// instead of following a straight line.
@@ -100,9 +100,9 @@ public class bossBsc : MonoBehaviour
 			}
 			break;
 		case 31:
-			rolly = Mathf.Atan2(pz.x-ps.x, pz.z -ps.z) * Mathf.Rad2Deg;
+			rolly = Mathf.Atan2(zakuropos.x-mypos.x, zakuropos.z -mypos.z) * Mathf.Rad2Deg;
 			tra.localRotation = Quaternion.Euler(0, rolly, 0);
-			kyori = Mathf.Sqrt(Mathf.Pow (pz.z-ps.z,2) + Mathf.Pow (pz.x-ps.x,2)); 
+			kyori = Mathf.Sqrt(Mathf.Pow (zakuropos.z-mypos.z,2) + Mathf.Pow (zakuropos.x-mypos.x,2)); 
 			if(kyori >2.5){
 				tra.localPosition+=new Vector3(Mathf.Sin (rolly*Mathf.PI/180)*(speed/4),0,Mathf.Cos (rolly*Mathf.PI/180)*(speed/4));
 			}
@@ -223,7 +223,7 @@ public class bossBsc : MonoBehaviour
 				else{
 					ani=100;anime.SetInteger ("ani", ani);
 					GameObject efek = Instantiate(kiriefe, transform.position, transform.rotation) as GameObject;
-					efek.GetComponent<Transform> ().localPosition = new Vector3 (ps.x,ps.y+1.5f,ps.z-0.5f);
+					efek.GetComponent<Transform> ().localPosition = new Vector3 (mypos.x,mypos.y+1.5f,mypos.z-0.5f);
 					efek.transform.parent = transform;
 					float zk=Random.Range(0f,180f);
 					efek.GetComponent<ParticleSystem> ().startRotation=zk;
@@ -273,7 +273,7 @@ public class bossBsc : MonoBehaviour
 			}
 			if(tdb>=1){
 				tdb++;
-				kakua = Mathf.Atan2(pz.x-ps.x, pz.z -ps.z) * Mathf.Rad2Deg;
+				kakua = Mathf.Atan2(zakuropos.x-mypos.x, zakuropos.z -mypos.z) * Mathf.Rad2Deg;
 				tra.localPosition+=new Vector3(Mathf.Sin (kakua*Mathf.PI/180)*-0.6f,0,Mathf.Cos (kakua*Mathf.PI/180)*-0.6f);
 				if(tdb >8+keitai){
 					ani=10;anime.SetInteger ("ani", ani);
@@ -321,9 +321,9 @@ public class bossBsc : MonoBehaviour
 			}
 			break;
 		case 200: 
-			rolly = Mathf.Atan2(pz.x-ps.x, pz.z -ps.z) * Mathf.Rad2Deg;
+			rolly = Mathf.Atan2(zakuropos.x-mypos.x, zakuropos.z -mypos.z) * Mathf.Rad2Deg;
 			tra.localRotation = Quaternion.Euler(0, rolly, 0);
-			kyori = Mathf.Sqrt(Mathf.Pow (pz.z-ps.z,2) + Mathf.Pow (pz.x-ps.x,2)); 
+			kyori = Mathf.Sqrt(Mathf.Pow (zakuropos.z-mypos.z,2) + Mathf.Pow (zakuropos.x-mypos.x,2)); 
 			tra.localPosition+=new Vector3(Mathf.Sin (rolly*Mathf.PI/180)*0.2f,0,Mathf.Cos (rolly*Mathf.PI/180)*0.2f);
 			// Spin attack after 35 frames or when the boss is within 1 unit. About 110 frames of
 			// chasing instead starts a fresh whirlwind charge.
@@ -339,7 +339,7 @@ public class bossBsc : MonoBehaviour
 				patan=210;}
 			break;
 		case 210:
-			rolly = Mathf.Atan2(pz.x-ps.x, pz.z -ps.z) * Mathf.Rad2Deg;
+			rolly = Mathf.Atan2(zakuropos.x-mypos.x, zakuropos.z -mypos.z) * Mathf.Rad2Deg;
 			tra.localRotation = Quaternion.Euler(0, rolly, 0);
 			th++;if(th==5){
 				GetComponent<AudioSource>().pitch=1.2f;
@@ -360,7 +360,7 @@ public class bossBsc : MonoBehaviour
 				audioSource.PlayOneShot(hiB);
 				ani=65;anime.SetInteger ("ani", ani);
 				cube.GetComponent<SkinnedMeshRenderer> ().material.color=new Color(4,4,4,1);
-				kaku = Mathf.Atan2(pz.x-ps.x, pz.z -ps.z) * Mathf.Rad2Deg;
+				kaku = Mathf.Atan2(zakuropos.x-mypos.x, zakuropos.z -mypos.z) * Mathf.Rad2Deg;
 				GameObject efew = Instantiate(uzu, transform.position, transform.rotation) as GameObject;
 				efew.transform.parent = transform;
 				efew.GetComponent<Transform> ().localPosition=new Vector3(0 ,4,3);
@@ -375,11 +375,11 @@ public class bossBsc : MonoBehaviour
 			// than 20 units away it re-aims, and the low-pitch sound replays every frame for as
 			// long as that holds.
 			tra.localPosition+=new Vector3(Mathf.Sin (kaku*Mathf.PI/180)*(0.8f+kasoku),0,Mathf.Cos (kaku*Mathf.PI/180)*(0.8f+kasoku));
-			kyori = Mathf.Sqrt(Mathf.Pow (pz.z-ps.z,2) + Mathf.Pow (pz.x-ps.x,2)); 
+			kyori = Mathf.Sqrt(Mathf.Pow (zakuropos.z-mypos.z,2) + Mathf.Pow (zakuropos.x-mypos.x,2)); 
 			if(kyori >20){
-				rolly = Mathf.Atan2(pz.x-ps.x, pz.z -ps.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(zakuropos.x-mypos.x, zakuropos.z -mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(0, rolly, 0);
-				kaku = Mathf.Atan2(pz.x-ps.x, pz.z -ps.z) * Mathf.Rad2Deg;
+				kaku = Mathf.Atan2(zakuropos.x-mypos.x, zakuropos.z -mypos.z) * Mathf.Rad2Deg;
 				GetComponent<AudioSource>().pitch=0.2f;
 				audioSource.PlayOneShot(ken_a);
 			}			

@@ -15,11 +15,11 @@ public class bossBtatumakisc : MonoBehaviour {
 	
 	
 	void Update () {
-        Vector3 myPos = this.transform.position;
-        Vector3 zakuroPos = zakuro.transform.position;
+        Vector3 mypos = this.transform.position;
+        Vector3 zakuropos = zakuro.transform.position;
         tra.localPosition += new Vector3(Mathf.Sin(kakuT * Mathf.PI / 180) * speed, 0, Mathf.Cos(kakuT * Mathf.PI / 180) * speed);
         // Atan2 takes x first, so the angle runs from +z, matching Sin for x and Cos for z.
-        kakuN = Mathf.Atan2(zakuroPos.x - myPos.x, zakuroPos.z - myPos.z) * Mathf.Rad2Deg;
+        kakuN = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 		tra.localPosition += new Vector3(Mathf.Sin(kakuN * Mathf.PI / 180) * speedb, 0, Mathf.Cos(kakuN * Mathf.PI / 180) * speedb);
         this.transform.Rotate(0, 0, -15);
 		t++;

@@ -67,13 +67,13 @@ public class bossCsc : MonoBehaviour
 	}
 
 	/// <summary>
-	/// a is the boss position and b is zakuro's position, both sampled before this frame's
-	/// movement; the distance checks below use a, so they lag the move by one frame.
+	/// mypos is the boss position and zakuropos is zakuro's position, both sampled before this
+	/// frame's movement; the distance checks below use mypos, so they lag the move by one frame.
 	/// </summary>
 	void Update()
 	{
-		Vector3 a=transform.position;
-		Vector3 b=zakuro.transform.position;
+		Vector3 mypos=transform.position;
+		Vector3 zakuropos=zakuro.transform.position;
 
 		switch(patan)
 		{
@@ -91,7 +91,7 @@ public class bossCsc : MonoBehaviour
 				break;
 			case 20:
 				// Atan2 takes (dx, dz) so that 0 degrees faces +Z and 90 faces +X, matching Unity yaw.
-				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
+				rolly=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				ta++;
 				// After 23 frames of facing the player, the boss starts a move. The colour is
@@ -126,10 +126,10 @@ public class bossCsc : MonoBehaviour
 			// 2 to 3 to 1. The step is speed (0.8) per frame, so arrival needs a radius above 0.8;
 			// the radius of 1 keeps the boss from overshooting and circling.
 			case 21:
-				rolly=Mathf.Atan2(15-a.x,20-a.z)*Mathf.Rad2Deg;
+				rolly=Mathf.Atan2(15-mypos.x,20-mypos.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				tra.localPosition+=new Vector3(Mathf.Sin(rolly*Mathf.PI/180)*speed,0,Mathf.Cos(rolly*Mathf.PI/180)*speed);
-				kyori=Mathf.Sqrt(Mathf.Pow(15-a.x,2)+Mathf.Pow(20-a.z,2));
+				kyori=Mathf.Sqrt(Mathf.Pow(15-mypos.x,2)+Mathf.Pow(20-mypos.z,2));
 				if(kyori<1)
 				{
 					keitai=2;
@@ -149,10 +149,10 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 22:
-				rolly=Mathf.Atan2(3-a.x,5-a.z)*Mathf.Rad2Deg;
+				rolly=Mathf.Atan2(3-mypos.x,5-mypos.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				tra.localPosition+=new Vector3(Mathf.Sin(rolly*Mathf.PI/180)*speed,0,Mathf.Cos(rolly*Mathf.PI/180)*speed);
-				kyori=Mathf.Sqrt(Mathf.Pow(3-a.x,2)+Mathf.Pow(5-a.z,2));
+				kyori=Mathf.Sqrt(Mathf.Pow(3-mypos.x,2)+Mathf.Pow(5-mypos.z,2));
 				if(kyori<1)
 				{
 					keitai=3;
@@ -170,10 +170,10 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 23:
-				rolly=Mathf.Atan2(-17-a.x,15-a.z)*Mathf.Rad2Deg;
+				rolly=Mathf.Atan2(-17-mypos.x,15-mypos.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				tra.localPosition+=new Vector3(Mathf.Sin(rolly*Mathf.PI/180)*speed,0,Mathf.Cos(rolly*Mathf.PI/180)*speed);
-				kyori=Mathf.Sqrt(Mathf.Pow(-17-a.x,2)+Mathf.Pow(15-a.z,2));
+				kyori=Mathf.Sqrt(Mathf.Pow(-17-mypos.x,2)+Mathf.Pow(15-mypos.z,2));
 				if(kyori<1)
 				{
 					keitai=1;
@@ -194,7 +194,7 @@ public class bossCsc : MonoBehaviour
 			// goes fully opaque at frame 40. After that, a player within 12.8 units gets a sword
 			// swing; otherwise a shockwave charge starts once th passes 120.
 			case 30://技選択
-				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
+				rolly=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				// tagekai grows without bound; only its value modulo 360 matters for the spin.
 				tagekai=tagekai+2;
@@ -208,7 +208,7 @@ public class bossCsc : MonoBehaviour
 				{
 					tage.GetComponent<SpriteRenderer>().color=new Color(1,1,1,1);
 				}
-				kyori=Mathf.Sqrt(Mathf.Pow(b.x-a.x,2)+Mathf.Pow(b.z-a.z,2));
+				kyori=Mathf.Sqrt(Mathf.Pow(zakuropos.x-mypos.x,2)+Mathf.Pow(zakuropos.z-mypos.z,2));
 				if(th>40 && kyori<12.8f)
 				{//ken
 					ta=0;
@@ -319,7 +319,7 @@ public class bossCsc : MonoBehaviour
 					tage.GetComponent<ParticleSystem>().loop=true;
 					tage.GetComponent<ParticleSystem>().Play();
 				}
-				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
+				rolly=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				ta++;
 				if(ta>5)
@@ -337,15 +337,15 @@ public class bossCsc : MonoBehaviour
 			// From here on, zakuro is pushed back 0.07 per frame, opposite to the boss-to-player
 			// direction.
 			case 65:
-				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
+				kaku=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);
 
 				// Retreats to (-4,-5) with the collider off, then settles into the loop of cases
 				// 68, 69 and 70.
-				rolly=Mathf.Atan2(-4-a.x,-5-a.z)*Mathf.Rad2Deg;
+				rolly=Mathf.Atan2(-4-mypos.x,-5-mypos.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				tra.localPosition+=new Vector3(Mathf.Sin(rolly*Mathf.PI/180)*speed,0,Mathf.Cos(rolly*Mathf.PI/180)*speed);
-				kyori=Mathf.Sqrt(Mathf.Pow(-4-a.x,2)+Mathf.Pow(-5-a.z,2));
+				kyori=Mathf.Sqrt(Mathf.Pow(-4-mypos.x,2)+Mathf.Pow(-5-mypos.z,2));
 				if(kyori<1)
 				{
 					ani=10;
@@ -357,10 +357,10 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 68:
-				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
+				kaku=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);
 
-				rolly=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
+				rolly=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				th++;
 				// keitai alternates between 10 and 20, so every 41 frames the attacks switch
@@ -395,7 +395,7 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 69:
-				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
+				kaku=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);
 
 				ta++;
@@ -421,7 +421,7 @@ public class bossCsc : MonoBehaviour
 				}
 				break;
 			case 70:
-				kaku=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
+				kaku=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.1f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.1f);
 				ta++;
 				// From frame 51 the boss can be hit again, though it stays in 70 until ta passes
@@ -495,7 +495,7 @@ public class bossCsc : MonoBehaviour
 						ani=100;
 						anime.SetInteger("ani",ani);
 						GameObject obj7 = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-						obj7.GetComponent<Transform>().localPosition = new Vector3(a.x, a.y+1.5f, a.z-0.5f);
+						obj7.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y+1.5f, mypos.z-0.5f);
 						obj7.transform.parent = transform;
 						float rot=Random.Range(0.0f,180.0f);
 						obj7.GetComponent<ParticleSystem>().startRotation = rot;
@@ -550,7 +550,7 @@ public class bossCsc : MonoBehaviour
 				if(tdb>=1)
 				{
 					tdb++;
-					kakua=Mathf.Atan2(b.x-a.x,b.z-a.z)*Mathf.Rad2Deg;
+					kakua=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 					tra.localPosition+=new Vector3(Mathf.Sin(kakua*Mathf.PI/180)*-0.6f,0,Mathf.Cos(kakua*Mathf.PI/180)*-0.6f);
 					if(tdb>8)
 					{

@@ -108,10 +108,10 @@ public class bossDsc : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// Zpos is read once per frame, before any movement, so states that move twice in a frame
-		// aim both steps at the same target.
-		Vector3 auto = transform.position;
-		Vector3 Zpos = zakuro.transform.position;
+		// zakuropos is read once per frame, before any movement, so states that move twice in a
+		// frame aim both steps at the same target.
+		Vector3 mypos = transform.position;
+		Vector3 zakuropos = zakuro.transform.position;
 
 		// Yaw is always worked out as Atan2(dx, dz) in degrees, so 0 means facing +z. The matching
 		// step is (sin, cos) times speed, which moves the boss along the direction it faces.
@@ -120,21 +120,21 @@ public class bossDsc : MonoBehaviour
 			//逃げて来る
 			case 30:
 				//向きを変える
-				rolly = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 
 				//ゼクロに近づく
-				kyori = Mathf.Sqrt(Mathf.Pow(Zpos.z - auto.z, 2) + Mathf.Pow(Zpos.x - auto.x, 2));
+				kyori = Mathf.Sqrt(Mathf.Pow(zakuropos.z - mypos.z, 2) + Mathf.Pow(zakuropos.x - mypos.x, 2));
 				// This first step is not gated by distance, and x uses half of speed, so the boss
 				// always closes in a little even when it is already near.
 				tra.localPosition += new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * ((speed) / 2), 0, Mathf.Cos(rolly * Mathf.PI / 180) * speed);
 
 				//向きを変える
-				rolly = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 
 				//ゼクロに近づく
-				kyori = Mathf.Sqrt(Mathf.Pow(Zpos.z - auto.z, 2) + Mathf.Pow(Zpos.x - auto.x, 2));
+				kyori = Mathf.Sqrt(Mathf.Pow(zakuropos.z - mypos.z, 2) + Mathf.Pow(zakuropos.x - mypos.x, 2));
 				if (kyori > 2.5f)
 				{
 					tra.localPosition += new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * (speed / 4), 0, Mathf.Cos(rolly * Mathf.PI / 180) * (speed / 4));
@@ -198,11 +198,11 @@ public class bossDsc : MonoBehaviour
 				cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1, 1, 1, 1);
 				// kaku is the heading toward the world origin. State 41 moves along it while it
 				// keeps facing the player.
-				kaku = Mathf.Atan2(0 - auto.x, 0 - auto.z) * Mathf.Rad2Deg;
+				kaku = Mathf.Atan2(0 - mypos.x, 0 - mypos.z) * Mathf.Rad2Deg;
 				patan = 41;
 				break;
 			case 41:
-				rolly = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				tra.localPosition += new Vector3(Mathf.Sin(kaku * Mathf.PI / 180) * (0.4f - kasoku), 0, Mathf.Cos(kaku * Mathf.PI / 180) * (0.4f - kasoku));
 
@@ -312,11 +312,11 @@ public class bossDsc : MonoBehaviour
 				break;
 			case 45:
 				//向きを変える
-				rolly = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 
 				//ゼクロに近づく
-				kyori = Mathf.Sqrt(Mathf.Pow(Zpos.z - auto.z, 2) + Mathf.Pow(Zpos.x - auto.x, 2));
+				kyori = Mathf.Sqrt(Mathf.Pow(zakuropos.z - mypos.z, 2) + Mathf.Pow(zakuropos.x - mypos.x, 2));
 				tra.localPosition += new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * 0.05f, 0, Mathf.Cos(rolly * Mathf.PI / 180) * 0.05f);
 				enn.transform.Rotate(0.0f, 0.0f, 8.0f);
 
@@ -324,7 +324,7 @@ public class bossDsc : MonoBehaviour
 				// the player's side (state 46) and then comes back here.
 				if (kyori < 10.0f)
 				{
-					kaku = Mathf.Atan2(0 - Zpos.x, 0 - Zpos.z) * Mathf.Rad2Deg;
+					kaku = Mathf.Atan2(0 - zakuropos.x, 0 - zakuropos.z) * Mathf.Rad2Deg;
 					patan = 46;
 				}
 
@@ -347,7 +347,7 @@ public class bossDsc : MonoBehaviour
 			//弾打つ
 			case 46:
 				enn.transform.Rotate(0.0f, 0.0f, 8.0f);
-				rolly = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				// kasoku rises by 0.01 each frame for 40 frames. This slows the retreat from 0.4
 				// to about 0 before it goes back to state 45.
@@ -379,7 +379,7 @@ public class bossDsc : MonoBehaviour
 						ani.SetInteger("ani", 20);
 						// The sign of the player's x picks which of two fixed points the boss runs
 						// to: (-8, 0) or (9, 18).
-						if (Zpos.x > 0)
+						if (zakuropos.x > 0)
 						{
 							patan = 51;
 						}
@@ -398,7 +398,7 @@ public class bossDsc : MonoBehaviour
 							cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(2, 2, 2, 1);
 							GetComponent<BoxCollider>().enabled = false;
 							ani.SetInteger("ani", 20);
-							if (Zpos.x > 0)
+							if (zakuropos.x > 0)
 							{
 								patan = 51;
 							}
@@ -443,12 +443,12 @@ public class bossDsc : MonoBehaviour
 			//追跡
 			case 51:
 				//向きを変える
-				rolly = Mathf.Atan2(-8 - auto.x, 0 - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(-8 - mypos.x, 0 - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 
 				//ゼクロに近づく
 				tra.localPosition += new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * speed, 0, Mathf.Cos(rolly * Mathf.PI / 180) * speed);
-				kyori = Mathf.Sqrt(Mathf.Pow(-8 - auto.x, 2) + Mathf.Pow(0 - auto.z, 2));
+				kyori = Mathf.Sqrt(Mathf.Pow(-8 - mypos.x, 2) + Mathf.Pow(0 - mypos.z, 2));
 
 				// On arrival within 1 unit, the boss turns solid again and starts shooting in
 				// state 55.
@@ -463,12 +463,12 @@ public class bossDsc : MonoBehaviour
 				break;
 			case 52:
 				//向きを変える
-				rolly = Mathf.Atan2(9 - auto.x, 18 - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(9 - mypos.x, 18 - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 
 				//ゼクロに近づく
 				tra.localPosition += new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * speed, 0, Mathf.Cos(rolly * Mathf.PI / 180) * speed);
-				kyori = Mathf.Sqrt(Mathf.Pow(9 - auto.x, 2) + Mathf.Pow(18 - auto.z, 2));
+				kyori = Mathf.Sqrt(Mathf.Pow(9 - mypos.x, 2) + Mathf.Pow(18 - mypos.z, 2));
 
 				if (kyori < 1)
 				{
@@ -481,7 +481,7 @@ public class bossDsc : MonoBehaviour
 				break;
 			case 55:
 				//向きを変える
-				rolly = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 
 				//攻撃
@@ -619,18 +619,18 @@ public class bossDsc : MonoBehaviour
 				break;
 			// 後ろこ取られる
 			case 65:
-				rolly = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 				// The target is the point 10 units from the origin on the side opposite the
 				// player. For example, with the player at (0, -5), the target is (0, 10).
-				kaiten = Mathf.Atan2(0 - Zpos.x, 0 - Zpos.z) * Mathf.Rad2Deg;
+				kaiten = Mathf.Atan2(0 - zakuropos.x, 0 - zakuropos.z) * Mathf.Rad2Deg;
 				mmx = 10.0f * Mathf.Sin(Mathf.Deg2Rad * kaiten);
 				mmz = 10.0f * Mathf.Cos(Mathf.Deg2Rad * kaiten);
 
 				// Each frame the boss covers 1/(10 + kasoku) of the gap to the target. For a gap
 				// of 4 units, that is 0.4 when kasoku is 0 and 0.2 right after a shot, when kasoku
 				// is 10.
-				tra.localPosition += new Vector3((mmx - auto.x) / (10 + kasoku), 0, (mmz - auto.z) / (10 + kasoku));
+				tra.localPosition += new Vector3((mmx - mypos.x) / (10 + kasoku), 0, (mmz - mypos.z) / (10 + kasoku));
 				ta++;
 				switch (patanp)
 				{
@@ -718,15 +718,15 @@ public class bossDsc : MonoBehaviour
 				break;
 			//せや、死んどるやん
 			case 70:
-				Vector3 neko = setu.transform.position;
+				Vector3 setupos = setu.transform.position;
 
 				//向きを変える
-				rolly = Mathf.Atan2(neko.x - auto.x, neko.z - auto.z) * Mathf.Rad2Deg;
+				rolly = Mathf.Atan2(setupos.x - mypos.x, setupos.z - mypos.z) * Mathf.Rad2Deg;
 				tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 
 				//ゼクロに近づく
 				tra.localPosition += new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * 0.2f, 0, Mathf.Cos(rolly * Mathf.PI / 180) * 0.2f);
-				kyori = Mathf.Sqrt(Mathf.Pow(neko.z - auto.z, 2) + Mathf.Pow(neko.x - auto.x, 2));
+				kyori = Mathf.Sqrt(Mathf.Pow(setupos.z - mypos.z, 2) + Mathf.Pow(setupos.x - mypos.x, 2));
 
 				// Only when the boss reaches setu within 0.1 units does it take setu back and
 				// resume the orbit in state 65.
@@ -795,7 +795,7 @@ public class bossDsc : MonoBehaviour
 
                         //切れんビーム
                         GameObject newSGekiZ = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-						newSGekiZ.GetComponent<Transform>().localPosition = new Vector3(auto.x, auto.y + 1.5f, auto.z - 0.5f);
+						newSGekiZ.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
 						newSGekiZ.transform.parent = transform;
 
 						float change = Random.Range(0.0f, 180);
@@ -874,7 +874,7 @@ public class bossDsc : MonoBehaviour
 				if (tdb >= 1)
 				{
 					tdb++;
-					kakua = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
+					kakua = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 					tra.localPosition += new Vector3(Mathf.Sin(kakua * Mathf.PI / 180) * -0.6f, 0, Mathf.Cos(kakua * Mathf.PI / 180) * -0.6f);
 					if (tdb > 8)
 					{
@@ -1045,7 +1045,7 @@ public class bossDsc : MonoBehaviour
 				if (ta > 10)
 				{
 					ta = 0;
-					zakuro.GetComponent<Transform>().localPosition = new Vector3(Zpos.x, 0, 0);
+					zakuro.GetComponent<Transform>().localPosition = new Vector3(zakuropos.x, 0, 0);
 					kamera.GetComponent<kamerasc>().patan = 45;
 					patan = 3;
 				}
@@ -1095,7 +1095,7 @@ public class bossDsc : MonoBehaviour
 		{
 			//ゼクロに斬られた時にブレーキが
 			ts++;
-			kakus = Mathf.Atan2(Zpos.x - auto.x, Zpos.z - auto.z) * Mathf.Rad2Deg;
+			kakus = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 
 			//ゼクロに近づく
 			tra.localPosition += new Vector3(Mathf.Sin(kakus * Mathf.PI / 180) * -0.3f, 0, Mathf.Cos(kakus * Mathf.PI / 180) * -0.2f);

@@ -708,7 +708,7 @@ public class meinsc: MonoBehaviour {
 		case 90:
 			switch(patang){
 			case 10:
-				Vector3 tara=zakuro.transform.position;
+				Vector3 zakuropos=zakuro.transform.position;
 				// One enemy is spawned per frame while sitai is above zero. toujou counts spawns
 				// within this wave.
 				if(sitai>0){
@@ -726,7 +726,7 @@ public class meinsc: MonoBehaviour {
 						// the origin, so the enemy appears 30 units past the origin on the far
 						// side from the player. No player offset is added here, unlike the other
 						// branch.
-						kaku= Mathf.Atan2(-tara.x, -tara.z) * Mathf.Rad2Deg;
+						kaku= Mathf.Atan2(-zakuropos.x, -zakuropos.z) * Mathf.Rad2Deg;
 						xxx = 30 * Mathf.Sin(Mathf.Deg2Rad * kaku);
 						zzz = 30 * Mathf.Cos(Mathf.Deg2Rad * kaku);
 					}else{

@@ -62,7 +62,7 @@ public class mukadeXsc : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 kami = transform.position;
+        Vector3 mypos = transform.position;
         Vector3 zakuropos = zakuro.transform.position;
         switch (patan)
         {
@@ -96,7 +96,7 @@ public class mukadeXsc : MonoBehaviour
                 {
                     mukade_a.GetComponent<MeshRenderer>().enabled = true;
                     mukade_a.GetComponent<ParticleSystem>().enableEmission = true;
-                    kaiten = Mathf.Atan2(zakuropos.x - kami.x, zakuropos.z - kami.z) * Mathf.Rad2Deg - 180;
+                    kaiten = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg - 180;
                     mukade_a.GetComponent<MeshRenderer>().material.color = new Color(1.0f, 0.4f, 0.5f, 1.0f);
                     kaiten = 180;
                     patan = 10;
@@ -117,7 +117,7 @@ public class mukadeXsc : MonoBehaviour
                 break;
             case 10:
                 Vector3 bossDpos = bossD.transform.position;
-                rolly = Mathf.Atan2(bossDpos.x - kami.x, bossDpos.z - kami.z) * Mathf.Rad2Deg;
+                rolly = Mathf.Atan2(bossDpos.x - mypos.x, bossDpos.z - mypos.z) * Mathf.Rad2Deg;
                 GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly - 90, 0));
                 // Outward spiral around the boss: the radius grows 0.08 and the angle 5 degrees
                 // per frame. rr passes 4.0 after 51 frames (51 × 0.08 = 4.08), about 255 degrees
@@ -137,9 +137,9 @@ public class mukadeXsc : MonoBehaviour
                 }
                 break;
             case 15:
-                rolly = Mathf.Atan2(zakuropos.x - kami.x, zakuropos.z - kami.z) * Mathf.Rad2Deg;
+                rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
                 GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
-                kaku = Mathf.Atan2(zakuropos.x - kami.x, zakuropos.z - kami.z) * Mathf.Rad2Deg;
+                kaku = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
                 // Walks toward the player at about 0.15 per frame for 121 frames. The Z step is
                 // 0.16, so the path bends slightly along Z.
                 GetComponent<Transform>().localPosition += new Vector3(Mathf.Sin(kaku * Mathf.PI / 180.0f) * 0.15f, 0.0f, Mathf.Cos(kaku * Mathf.PI / 180.0f) * 0.16f);
@@ -151,7 +151,7 @@ public class mukadeXsc : MonoBehaviour
                 }
                 break;
             case 16:
-                rolly = Mathf.Atan2(zakuropos.x - kami.x, zakuropos.z - kami.z) * Mathf.Rad2Deg;
+                rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
                 GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
                 ta++;
                 // Aims for 6 frames before the dash. The dash direction is locked here and is not
@@ -162,7 +162,7 @@ public class mukadeXsc : MonoBehaviour
                     GetComponent<AudioSource>().pitch = 1f;
                     audioSource.PlayOneShot(dassyu);
                     kasoku = 0.3f;
-                    kaku = Mathf.Atan2(zakuropos.x - kami.x, zakuropos.z - kami.z) * Mathf.Rad2Deg;
+                    kaku = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
                     patan = 17;
                 }
                 break;
@@ -178,7 +178,7 @@ public class mukadeXsc : MonoBehaviour
                 break;
             case 50:
                 Vector3 maepos = mae.transform.position;
-                rolly = Mathf.Atan2(maepos.x - kami.x, maepos.z - kami.z) * Mathf.Rad2Deg;
+                rolly = Mathf.Atan2(maepos.x - mypos.x, maepos.z - mypos.z) * Mathf.Rad2Deg;
                 GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
 
                 // Records the predecessor's position every frame and places this segment where the
@@ -234,7 +234,7 @@ public class mukadeXsc : MonoBehaviour
                     dc.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90.0f, 0.0f, 0.0f));
 
                     GameObject ds = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-                    ds.GetComponent<Transform>().localPosition = new Vector3(kami.x, kami.y + 1.5f, kami.z - 0.5f);
+                    ds.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
                     ds.transform.parent = transform;
                     float ran = Random.Range(0f, 180f);
                     ds.GetComponent<ParticleSystem>().startRotation = ran;

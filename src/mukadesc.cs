@@ -44,7 +44,7 @@ public class mukadesc : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 kami = transform.position;
+        Vector3 mypos = transform.position;
         Vector3 zakuropos = zakuro.transform.position;
         switch (patan)
         {
@@ -69,16 +69,16 @@ public class mukadesc : MonoBehaviour
                 GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
                 GetComponent<Transform>().localPosition += new Vector3(0.0f, 0.1f, 0.0f);
                 // Rises 0.1 per frame while spinning, then snaps to y = 0 once above ground.
-                if (kami.y > 0.0f)
+                if (mypos.y > 0.0f)
                 {
-                    GetComponent<Transform>().localPosition = new Vector3(kami.x, 0.0f, kami.z);
+                    GetComponent<Transform>().localPosition = new Vector3(mypos.x, 0.0f, mypos.z);
                     patan = 10;
                 }
                 break;
             case 10:
                 rolly -= 10;
                 GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
-                kaku = Mathf.Atan2(zakuropos.x - kami.x, zakuropos.z - kami.z) * Mathf.Rad2Deg;
+                kaku = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
                 // Chases the player continuously with no pause. The Z step is 0.15 against 0.1 on
                 // X.
                 GetComponent<Transform>().localPosition += new Vector3(Mathf.Sin(kaku * Mathf.PI / 180.0f) * 0.1f, 0.0f, Mathf.Cos(kaku * Mathf.PI / 180.0f) * 0.15f);
@@ -103,7 +103,7 @@ public class mukadesc : MonoBehaviour
                     dc2.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90.0f, 0.0f, 0.0f));
 
                     GameObject ds = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-                    ds.GetComponent<Transform>().localPosition = new Vector3(kami.x, kami.y + 1.5f, kami.z - 0.5f);
+                    ds.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
                     ds.transform.parent = transform;
                     float ran = Random.Range(0f, 180f);
                     ds.GetComponent<ParticleSystem>().startRotation = ran;

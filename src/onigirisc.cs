@@ -29,7 +29,7 @@ public class onigirisc : MonoBehaviour
     void Update()
     {
 
-        Vector3 kami = transform.position;
+        Vector3 mypos = transform.position;
         Vector3 zakuropos = zakuro.transform.position;
         switch (patan)
         {
@@ -40,7 +40,7 @@ public class onigirisc : MonoBehaviour
                 {
                     t++;
                 }
-                kyori = Mathf.Sqrt(Mathf.Pow(zakuropos.z - kami.z, 2) + Mathf.Pow(zakuropos.x - kami.x, 2));
+                kyori = Mathf.Sqrt(Mathf.Pow(zakuropos.z - mypos.z, 2) + Mathf.Pow(zakuropos.x - mypos.x, 2));
                 // The pickup uses horizontal XZ distance only; height is ignored. Its radius is
                 // 0.8.
                 if (kyori < 0.8f)

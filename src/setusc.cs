@@ -25,7 +25,7 @@ public class setusc : MonoBehaviour
 
     void Update()
     {
-        Vector3 kami = transform.position;
+        Vector3 mypos = transform.position;
         switch (patan)
         {
             case 0:
@@ -41,7 +41,7 @@ public class setusc : MonoBehaviour
                 // Detaching from the parent makes localPosition world space, so the heading toward
                 // the origin and the walk line up.
                 transform.parent = null;
-                kaku = Mathf.Atan2(0 - kami.x, 0 - kami.z) * Mathf.Rad2Deg;
+                kaku = Mathf.Atan2(0 - mypos.x, 0 - mypos.z) * Mathf.Rad2Deg;
                 GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, kaku, 0));
                 patan = 21;
                 break;

@@ -75,8 +75,8 @@ public class tekiAsc : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-    var tip = transform.position;
-    var kori = zakuro.transform.position;
+    var mypos = transform.position;
+    var zakuropos = zakuro.transform.position;
     // patan is the per-frame state: 0 setup, 4/5 wait for a signal, 10 approach, 20 back off,
     // 30/31 close in, 35 sword swing, 80 hit reaction, 85 knockback, 90 kick death slide, 100 fade
     // and remove, 1000 retreat.
@@ -155,9 +155,9 @@ public class tekiAsc : MonoBehaviour {
       break;
       
       case 30://カクカク系
-        rolly = Mathf.Atan2(kori.x - tip.x,kori.z - tip.z)*(180/Mathf.PI);
+        rolly = Mathf.Atan2(zakuropos.x - mypos.x,zakuropos.z - mypos.z)*(180/Mathf.PI);
         tra.localRotation = Quaternion.Euler(new Vector3 (0,rolly,0));
-        kyori = Mathf.Sqrt(Mathf.Pow(kori.z - tip.z,2)+Mathf.Pow(kori.x - tip.x,2));
+        kyori = Mathf.Sqrt(Mathf.Pow(zakuropos.z - mypos.z,2)+Mathf.Pow(zakuropos.x - mypos.x,2));
         // Level picks an offset target around the player so that several enemies converge from
         // different sides instead of stacking on one point; any other level aims straight at the
         // player.
@@ -165,27 +165,27 @@ public class tekiAsc : MonoBehaviour {
           var xs = 0.0f;
           var zs = 0.0f;
           if(level == 0){
-            xs = kori.x+6;
-            zs = kori.z+1;
+            xs = zakuropos.x+6;
+            zs = zakuropos.z+1;
           
           }else if(level == 1){
-            xs = kori.x+3;
-            zs = kori.z-4;
+            xs = zakuropos.x+3;
+            zs = zakuropos.z-4;
             
           }else if(level == 2){
-            xs = kori.x+4;
-            zs = kori.z-1;
+            xs = zakuropos.x+4;
+            zs = zakuropos.z-1;
             
           }else if(level == 3){
-            xs = kori.x-6;
-            zs = kori.z-2;
+            xs = zakuropos.x-6;
+            zs = zakuropos.z-2;
             
           }else{
-            xs = kori.x;
-            zs = kori.z;
+            xs = zakuropos.x;
+            zs = zakuropos.z;
           }
           
-          kaku = Mathf.Atan2(xs - tip.x,zs - tip.z)*(180/Mathf.PI);
+          kaku = Mathf.Atan2(xs - mypos.x,zs - mypos.z)*(180/Mathf.PI);
           
           tra.localPosition = tra.localPosition+(new Vector3(Mathf.Sin(kaku * Mathf.PI / 180) * speed,0,Mathf.Cos(kaku * Mathf.PI / 180) * speed));
         }
@@ -201,34 +201,34 @@ public class tekiAsc : MonoBehaviour {
       break;
       
       case 31:
-        rolly = Mathf.Atan2(kori.x - tip.x,kori.z - tip.z)*(180/Mathf.PI);
+        rolly = Mathf.Atan2(zakuropos.x - mypos.x,zakuropos.z - mypos.z)*(180/Mathf.PI);
         tra.localRotation = Quaternion.Euler(new Vector3 (0,rolly,0));
-        kyori = Mathf.Sqrt(Mathf.Pow(kori.z - tip.z,2)+Mathf.Pow(kori.x - tip.x,2));
+        kyori = Mathf.Sqrt(Mathf.Pow(zakuropos.z - mypos.z,2)+Mathf.Pow(zakuropos.x - mypos.x,2));
         if(kyori>4){
           var xs = 0.0f;
           var zs = 0.0f;
           if(level == 0){
-            xs = kori.x;
-            zs = kori.z + 2.5f;
+            xs = zakuropos.x;
+            zs = zakuropos.z + 2.5f;
             
           }else if(level == 1){
-            xs = kori.x - 1;
-            zs = kori.z-2.5f;
+            xs = zakuropos.x - 1;
+            zs = zakuropos.z-2.5f;
             
           }else if(level == 2){
-            xs = kori.x+4;
-            zs = kori.z;
+            xs = zakuropos.x+4;
+            zs = zakuropos.z;
             
           }else if(level == 3){
-            xs = kori.x-4;
-            zs = kori.z-1;
+            xs = zakuropos.x-4;
+            zs = zakuropos.z-1;
             
           }else{
-            xs = kori.x;
-            zs = kori.z;
+            xs = zakuropos.x;
+            zs = zakuropos.z;
           }
           
-          kaku = Mathf.Atan2(xs - tip.x,zs - tip.z)*(180/Mathf.PI);
+          kaku = Mathf.Atan2(xs - mypos.x,zs - mypos.z)*(180/Mathf.PI);
           
           // Inside state 31 the step is a quarter of speed, so the final approach is slower than
           // in state 30.
@@ -304,14 +304,14 @@ public class tekiAsc : MonoBehaviour {
       break;
       
       case 10:
-        rolly = Mathf.Atan2(kori.x - tip.x,kori.z - tip.z)*(180/Mathf.PI);
+        rolly = Mathf.Atan2(zakuropos.x - mypos.x,zakuropos.z - mypos.z)*(180/Mathf.PI);
         
         tra.localRotation = Quaternion.Euler(new Vector3 (0,rolly,0));
         tra.localPosition = tra.localPosition+(new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * speed,0,Mathf.Cos(rolly * Mathf.PI / 180)* speed));
         
         // Entering within 13 switches to state 20, which backs off on the same threshold, so the
         // enemy hovers near that distance.
-        if(Mathf.Sqrt(Mathf.Pow(kori.z - tip.z,2)+Mathf.Pow(kori.x - tip.x,2)) < 13){
+        if(Mathf.Sqrt(Mathf.Pow(zakuropos.z - mypos.z,2)+Mathf.Pow(zakuropos.x - mypos.x,2)) < 13){
           ani = 10;
           anime.SetInteger("ani",ani);
           patan = 20;
@@ -319,9 +319,9 @@ public class tekiAsc : MonoBehaviour {
       break;
       
       case 20://つっかけ系
-        rolly = Mathf.Atan2(kori.x - tip.x,kori.z - tip.z)*(180/Mathf.PI);
+        rolly = Mathf.Atan2(zakuropos.x - mypos.x,zakuropos.z - mypos.z)*(180/Mathf.PI);
         tra.localRotation = Quaternion.Euler(new Vector3 (0,rolly,0));
-        kyori = Mathf.Sqrt(Mathf.Pow(kori.z - tip.z,2)+Mathf.Pow(kori.x - tip.x,2));
+        kyori = Mathf.Sqrt(Mathf.Pow(zakuropos.z - mypos.z,2)+Mathf.Pow(zakuropos.x - mypos.x,2));
         // Backs straight away from the player while closer than 13; beyond 18 it returns to state
         // 10 at speed 0.4.
         if(kyori < 13){
@@ -387,7 +387,7 @@ public class tekiAsc : MonoBehaviour {
             anime.SetInteger("ani",ani);
             
             var th = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-            th.GetComponent<Transform>().localPosition = new Vector3(tip.x, tip.y + 1.5f, tip.z-0.5f);
+            th.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z-0.5f);
             th.transform.parent = transform;
             // One random draw decides the pitch, the sound and the flag effect: below 60 sini_b
             // plays with pitch 1.0 to 1.3 (for example rand 40 gives 1.2); above 90 the flag
@@ -442,7 +442,7 @@ public class tekiAsc : MonoBehaviour {
         if(tdb >= 1){
           tdb = tdb+1;
           
-          kakua = Mathf.Atan2(kori.x - tip.x,kori.z - tip.z)*(180/Mathf.PI);
+          kakua = Mathf.Atan2(zakuropos.x - mypos.x,zakuropos.z - mypos.z)*(180/Mathf.PI);
           
           tra.localPosition = tra.localPosition+(new Vector3(Mathf.Sin(kakua * Mathf.PI / 180) * -0.4f, 0, Mathf.Cos(kakua * Mathf.PI / 180) * -0.4f));
           if(tdb > 8){
@@ -495,7 +495,7 @@ public class tekiAsc : MonoBehaviour {
             // because this object is destroyed right after.
             onigiri = (GameObject)Instantiate(onigiri, transform.position, transform.rotation);
             onigiri.transform.parent = mein.transform;
-            onigiri.GetComponent<Transform>().localPosition = new Vector3(tip.x, 0.0f, tip.z);
+            onigiri.GetComponent<Transform>().localPosition = new Vector3(mypos.x, 0.0f, mypos.z);
             onigiri.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(270,55,0));
             onigiri.GetComponent<Transform>().localScale = new Vector3(0.5f,0.5f,0.5f);
           }
@@ -505,7 +505,7 @@ public class tekiAsc : MonoBehaviour {
       
 		  case 1000:
         if(life > 0){
-          rolly = Mathf.Atan2(kori.x - tip.x, kori.z - tip.z) * (180 / Mathf.PI);
+          rolly = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * (180 / Mathf.PI);
           
           tra.localRotation = Quaternion.Euler(new Vector3(0, rolly, 0));
           tra.localPosition = tra.localPosition + (new Vector3(Mathf.Sin(rolly * Mathf.PI / 180) * -0.5f, 0, Mathf.Cos(rolly * Mathf.PI / 180) * -0.5f));
@@ -569,9 +569,9 @@ public class tekiAsc : MonoBehaviour {
     // current state.
     if(atari.gameObject.tag == "teki" && patan >= 10){
       ts = 1;
-      var tip = transform.position;
-      var atariT = atari.gameObject.transform.position;
-      kakus = Mathf.Atan2(atariT.x - tip.x,atariT.z - tip.z)*(180/Mathf.PI);
+      var mypos = transform.position;
+      var ataripos = atari.gameObject.transform.position;
+      kakus = Mathf.Atan2(ataripos.x - mypos.x,ataripos.z - mypos.z)*(180/Mathf.PI);
     }
     // patan >= 10 keeps enemies in setup or in the waiting states 4 and 5 from being hit, and
     // patan != 1000 makes retreating enemies immune.
