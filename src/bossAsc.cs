@@ -205,8 +205,8 @@ public class bossAsc : MonoBehaviour {
 						GameObject ki = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
 						ki.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y+1.5f, mypos.z-0.5f);
 						ki.transform.parent = transform;
-						float he = Random.Range(0.0f,180f);
-						ki.GetComponent<ParticleSystem>().startRotation = he;
+						float rand = Random.Range(0.0f,180f);
+						ki.GetComponent<ParticleSystem>().startRotation = rand;
 						
 						GetComponent<AudioSource>().pitch = 1f;
 						audioSource.PlayOneShot(sini);
@@ -214,12 +214,12 @@ public class bossAsc : MonoBehaviour {
 						GameObject ti = (GameObject)Instantiate(tiefe, transform.position, transform.rotation);
 						ti.transform.parent = transform;
 						ti.GetComponent<Transform>().localPosition = new Vector3(0f, 4f, 0f);
-							int mu = 1;
-							// The whole part of he picks the tilt: even gives mu -1.
-							if((int)he % 2 == 0){
-								mu = -1;
+							int katamuki = 1;
+							// The whole part of rand picks the tilt: even gives katamuki -1.
+							if((int)rand % 2 == 0){
+								katamuki = -1;
 							}
-						ti.GetComponent<Transform>().localRotation =Quaternion.Euler (new Vector3(-90f + 30*mu, 90f, -90f));
+						ti.GetComponent<Transform>().localRotation =Quaternion.Euler (new Vector3(-90f + 30*katamuki, 90f, -90f));
 					
 					patan = 1000;
 					}

@@ -225,17 +225,17 @@ public class bossBsc : MonoBehaviour
 					GameObject efek = Instantiate(kiriefe, transform.position, transform.rotation) as GameObject;
 					efek.GetComponent<Transform> ().localPosition = new Vector3 (mypos.x,mypos.y+1.5f,mypos.z-0.5f);
 					efek.transform.parent = transform;
-					float zk=Random.Range(0f,180f);
-					efek.GetComponent<ParticleSystem> ().startRotation=zk;
+					float rand=Random.Range(0f,180f);
+					efek.GetComponent<ParticleSystem> ().startRotation=rand;
 					GetComponent<AudioSource>().pitch=1f;
 					audioSource.PlayOneShot(sini);
 					GameObject efei = Instantiate(tiefe, transform.position, transform.rotation) as GameObject;
 					efei.transform.parent = transform;			
 					efei.GetComponent<Transform> ().localPosition =new Vector3 (0,4,0);
-					int zks=1;
-					// The whole part of zk picks which way the blood spray tilts.
-					if((int)zk%2==0){zks=-1;}
-					efei.GetComponent<Transform> ().localRotation=Quaternion.Euler(-90+30*zks,90,-90);
+					int katamuki=1;
+					// The whole part of rand picks which way the blood spray tilts.
+					if((int)rand%2==0){katamuki=-1;}
+					efei.GetComponent<Transform> ().localRotation=Quaternion.Euler(-90+30*katamuki,90,-90);
 					patan=1000;
 				}
 			}

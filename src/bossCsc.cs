@@ -215,10 +215,10 @@ public class bossCsc : MonoBehaviour
 					GetComponent<AudioSource>().pitch = 1.0f;
 					audioSource.PlayOneShot(hiB);
 
-					GameObject obj = (GameObject)Instantiate(ken_B, transform.position + new Vector3 (0, 1, 0), transform.rotation);
-					obj.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, rolly, 0));
-					obj.GetComponent<Transform>().localScale=new Vector3(9,9,1);
-					obj.GetComponent<bossCken>().patan=1;
+					GameObject kenBE = (GameObject)Instantiate(ken_B, transform.position + new Vector3 (0, 1, 0), transform.rotation);
+					kenBE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, rolly, 0));
+					kenBE.GetComponent<Transform>().localScale=new Vector3(9,9,1);
+					kenBE.GetComponent<bossCken>().patan=1;
 
 					ani=50;
 					anime.SetInteger("ani",ani);
@@ -236,10 +236,10 @@ public class bossCsc : MonoBehaviour
 					GetComponent<AudioSource>().pitch = 1.2f;
 					audioSource.PlayOneShot(tame);
 
-					GameObject obj2 = (GameObject)Instantiate(tameefe, transform.position, transform.rotation);
-					obj2.transform.parent = transform;
-					obj2.GetComponent<Transform>().localPosition=new Vector3(0,0,0);
-					obj2.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
+					GameObject tameE = (GameObject)Instantiate(tameefe, transform.position, transform.rotation);
+					tameE.transform.parent = transform;
+					tameE.GetComponent<Transform>().localPosition=new Vector3(0,0,0);
+					tameE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
 
 					// Finds the charge effect by its default clone name, so that it can be
 					// destroyed in case 40 or on a hit in case 80. If another child carried the
@@ -264,10 +264,10 @@ public class bossCsc : MonoBehaviour
 					GetComponent<AudioSource>().pitch = 1.0f;
 					audioSource.PlayOneShot(hiA);
 
-					GameObject obja = (GameObject)Instantiate(ken_A, transform.position + new Vector3 (0, 5, 0), transform.rotation);
-					obja.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly+90, 0));
-					obja.GetComponent<Transform>().localScale=new Vector3(60,12,1);
-					obja.GetComponent<bossCken>().patan=0;
+					GameObject kenAE = (GameObject)Instantiate(ken_A, transform.position + new Vector3 (0, 5, 0), transform.rotation);
+					kenAE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly+90, 0));
+					kenAE.GetComponent<Transform>().localScale=new Vector3(60,12,1);
+					kenAE.GetComponent<bossCken>().patan=0;
 
 					ani=60;
 					anime.SetInteger("ani",ani);
@@ -374,10 +374,10 @@ public class bossCsc : MonoBehaviour
 					GetComponent<AudioSource>().pitch = 1.0f;
 					audioSource.PlayOneShot(hiB);
 
-					GameObject obj3 = (GameObject)Instantiate(ken_B, transform.position + new Vector3 (0, 1, 0), transform.rotation);
-					obj3.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, rolly, 0));
-					obj3.GetComponent<Transform>().localScale=new Vector3(9,9,1);
-					obj3.GetComponent<bossCken>().patan=2;
+					GameObject kenBE = (GameObject)Instantiate(ken_B, transform.position + new Vector3 (0, 1, 0), transform.rotation);
+					kenBE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, rolly, 0));
+					kenBE.GetComponent<Transform>().localScale=new Vector3(9,9,1);
+					kenBE.GetComponent<bossCken>().patan=2;
 
 					ani=50;
 					anime.SetInteger("ani",ani);
@@ -405,10 +405,10 @@ public class bossCsc : MonoBehaviour
 					GetComponent<AudioSource>().pitch = 1.0f;
 					audioSource.PlayOneShot(hiA);
 
-					GameObject obj5 = (GameObject)Instantiate(ken_A, transform.position + new Vector3 (0, 5, 0), transform.rotation);
-					obj5.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly+90, 0));
-					obj5.GetComponent<Transform>().localScale=new Vector3(60,12,1);
-					obj5.GetComponent<bossCken>().patan=0;
+					GameObject kenAE = (GameObject)Instantiate(ken_A, transform.position + new Vector3 (0, 5, 0), transform.rotation);
+					kenAE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly+90, 0));
+					kenAE.GetComponent<Transform>().localScale=new Vector3(60,12,1);
+					kenAE.GetComponent<bossCken>().patan=0;
 
 					ani=60;
 					anime.SetInteger("ani",ani);
@@ -473,10 +473,10 @@ public class bossCsc : MonoBehaviour
 					td=0;
 					GetComponent<BoxCollider>().enabled=false;
 					cube.GetComponent<SkinnedMeshRenderer>().material.color=new Color(1.8f,1.6f,1.5f,1);
-					GameObject obj6 = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
-					obj6.transform.parent = transform;
-					obj6.GetComponent<Transform>().localPosition=new Vector3(0,0.5f,0);
-					obj6.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
+					GameObject siniE = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
+					siniE.transform.parent = transform;
+					siniE.GetComponent<Transform>().localPosition=new Vector3(0,0.5f,0);
+					siniE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
 					// A kick (tdk set) kills with a knockback slide in case 900; other hits use
 					// the cut death and go straight to case 1000.
 					if(tdk>=1)
@@ -494,25 +494,25 @@ public class bossCsc : MonoBehaviour
 					{
 						ani=100;
 						anime.SetInteger("ani",ani);
-						GameObject obj7 = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-						obj7.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y+1.5f, mypos.z-0.5f);
-						obj7.transform.parent = transform;
-						float rot=Random.Range(0.0f,180.0f);
-						obj7.GetComponent<ParticleSystem>().startRotation = rot;
+						GameObject kiriE = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
+						kiriE.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y+1.5f, mypos.z-0.5f);
+						kiriE.transform.parent = transform;
+						float rand=Random.Range(0.0f,180.0f);
+						kiriE.GetComponent<ParticleSystem>().startRotation = rand;
 
 						GetComponent<AudioSource>().pitch = 1.0f;
 						audioSource.PlayOneShot(sini);
 
-						GameObject obj = (GameObject)Instantiate(tiefe, transform.position, transform.rotation);
-						obj.transform.parent = transform;
-						obj.GetComponent<Transform>().localPosition=new Vector3(0,4,0);
-						int a1=1;
-						// The whole part of rot picks the tilt: even gives a1 -1.
-						if((int)rot%2==0)
+						GameObject tiE = (GameObject)Instantiate(tiefe, transform.position, transform.rotation);
+						tiE.transform.parent = transform;
+						tiE.GetComponent<Transform>().localPosition=new Vector3(0,4,0);
+						int katamuki=1;
+						// The whole part of rand picks the tilt: even gives katamuki -1.
+						if((int)rand%2==0)
 						{
-							a1=-1;
+							katamuki=-1;
 						}
-						obj.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90+30*a1, 90, -90));
+						tiE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90+30*katamuki, 90, -90));
 
 						patan=1000;
 					}

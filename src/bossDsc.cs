@@ -497,8 +497,8 @@ public class bossDsc : MonoBehaviour
 							audioSource.PlayOneShot(hiB);
 
 							ani.SetInteger("ani", 65);
-							GameObject newSIniner = (GameObject)Instantiate(gun, transform.position + new Vector3(0, 2.2f, 0), transform.rotation);
-							newSIniner.GetComponent<gunsc>().kakuT = rolly;
+							GameObject newgun = (GameObject)Instantiate(gun, transform.position + new Vector3(0, 2.2f, 0), transform.rotation);
+							newgun.GetComponent<gunsc>().kakuT = rolly;
 							patanp = 10;
 						}
 						break;
@@ -643,8 +643,8 @@ public class bossDsc : MonoBehaviour
 							audioSource.pitch = 1.0f;
 							audioSource.PlayOneShot(hiB);
 							ani.SetInteger("ani", 2);
-							GameObject newSIniner = (GameObject)Instantiate(gun, transform.position + new Vector3(0, 2.2f, 0), transform.rotation);
-							newSIniner.GetComponent<gunsc>().kakuT = rolly;
+							GameObject newgun = (GameObject)Instantiate(gun, transform.position + new Vector3(0, 2.2f, 0), transform.rotation);
+							newgun.GetComponent<gunsc>().kakuT = rolly;
 							patanp = 10;
 						}
 						if (tb > 120)
@@ -794,12 +794,12 @@ public class bossDsc : MonoBehaviour
 						ani.SetInteger("ani", 100);//お終い
 
                         //切れんビーム
-                        GameObject newSGekiZ = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-						newSGekiZ.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
-						newSGekiZ.transform.parent = transform;
+                        GameObject newkiriefe = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
+						newkiriefe.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
+						newkiriefe.transform.parent = transform;
 
-						float change = Random.Range(0.0f, 180);
-						newSGekiZ.GetComponent<ParticleSystem>().startRotation = change;
+						float rand = Random.Range(0.0f, 180);
+						newkiriefe.GetComponent<ParticleSystem>().startRotation = rand;
 
 						audioSource.pitch = 1.0f;
 						audioSource.PlayOneShot(sini);
@@ -809,10 +809,10 @@ public class bossDsc : MonoBehaviour
 						newtiefe.transform.parent = transform;
 						newtiefe.GetComponent<Transform>().localPosition = new Vector3(0, 4, 0);
 
-						int hen = 1;
-						if ((int)change % 2 == 0) { hen = -1; }
+						int katamuki = 1;
+						if ((int)rand % 2 == 0) { katamuki = -1; }
 
-						newtiefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90 + (30 * hen), 90, -90));
+						newtiefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90 + (30 * katamuki), 90, -90));
 						patan = 1000;
 					}
 				}

@@ -714,14 +714,14 @@ public class meinsc: MonoBehaviour {
 				if(sitai>0){
 					sitai--;
 					toujou++;
-					int iro=Random.Range(0,36);
+					int rand=Random.Range(0,36);
 					
 					GameObject tekia;
 					tekia=Instantiate(tekiA,transform.position,transform.rotation) as GameObject;
 					tekia.transform.parent=transform;
 					tekia.GetComponent<Transform>().localScale=new Vector3(0.5f,0.5f,0.5f);
 					
-					if(iro==0){
+					if(rand==0){
 						// This branch has a 1-in-36 chance. (-x,-z) points from the player toward
 						// the origin, so the enemy appears 30 units past the origin on the far
 						// side from the player. No player offset is added here, unlike the other
@@ -730,9 +730,9 @@ public class meinsc: MonoBehaviour {
 						xxx = 30 * Mathf.Sin(Mathf.Deg2Rad * kaku);
 						zzz = 30 * Mathf.Cos(Mathf.Deg2Rad * kaku);
 					}else{
-						// iro 1..35 gives a bearing of 10..350 degrees in steps of 10. The spawn
+						// rand 1..35 gives a bearing of 10..350 degrees in steps of 10. The spawn
 						// is on a ring of radius 30 centred on the player's local position.
-						kaku=iro*10;
+						kaku=rand*10;
 						xxx = 30 * Mathf.Sin(Mathf.Deg2Rad * kaku)+tra_za.localPosition.x;
 						zzz = 30 * Mathf.Cos(Mathf.Deg2Rad * kaku)+tra_za.localPosition.z;
 					}
@@ -746,8 +746,8 @@ public class meinsc: MonoBehaviour {
 						level=0;
 					}
 					
-					// iro%3 keeps syurui within 11..13.
-					tekia.GetComponent<tekiAsc>().syurui=iro%3+11;
+					// rand%3 keeps syurui within 11..13.
+					tekia.GetComponent<tekiAsc>().syurui=rand%3+11;
 
 					if(con==1){
 						if(toujou<=8){

@@ -88,9 +88,9 @@ public class mukadeXsc : MonoBehaviour
                 // that Update runs state 0 and names the clone.
                 if(ban <= 6)
                 {
-                    GameObject dc = (GameObject)Instantiate(mukadeX, transform.position, transform.rotation);
-                    dc.transform.parent = mein.transform;
-                    dc.GetComponent<mukadeXsc>().ban = ban + 1;
+                    GameObject tugi = (GameObject)Instantiate(mukadeX, transform.position, transform.rotation);
+                    tugi.transform.parent = mein.transform;
+                    tugi.GetComponent<mukadeXsc>().ban = ban + 1;
                 }
                 if(ban == 0)
                 {
@@ -228,16 +228,16 @@ public class mukadeXsc : MonoBehaviour
                 {
                     ta = 0;
                     GetComponent<SphereCollider>().enabled = false;
-                    GameObject dc = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
-                    dc.transform.parent = transform;
-                    dc.GetComponent<Transform>().localPosition = new Vector3(0.0f, 0.5f, 0.0f);
-                    dc.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90.0f, 0.0f, 0.0f));
+                    GameObject siniE = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
+                    siniE.transform.parent = transform;
+                    siniE.GetComponent<Transform>().localPosition = new Vector3(0.0f, 0.5f, 0.0f);
+                    siniE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90.0f, 0.0f, 0.0f));
 
-                    GameObject ds = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-                    ds.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
-                    ds.transform.parent = transform;
-                    float ran = Random.Range(0f, 180f);
-                    ds.GetComponent<ParticleSystem>().startRotation = ran;
+                    GameObject kiriE = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
+                    kiriE.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
+                    kiriE.transform.parent = transform;
+                    float rand = Random.Range(0f, 180f);
+                    kiriE.GetComponent<ParticleSystem>().startRotation = rand;
                     GetComponent<AudioSource>().pitch = 0.8f;
                     audioSource.PlayOneShot(sini);
 

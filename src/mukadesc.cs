@@ -57,10 +57,10 @@ public class mukadesc : MonoBehaviour
                 patan = 3;
                 break;
             case 3:
-                GameObject dc = (GameObject)Instantiate(mukadeX, transform.position, transform.rotation);
+                GameObject atama = (GameObject)Instantiate(mukadeX, transform.position, transform.rotation);
                 // The new head receives ban 0, so it spawns the rest of the chain itself and takes
                 // damage.
-                dc.GetComponent<mukadeXsc>().ban = 0;
+                atama.GetComponent<mukadeXsc>().ban = 0;
 
                 patan = 9;
                 break;
@@ -97,16 +97,16 @@ public class mukadesc : MonoBehaviour
                 else
                 {
                     GetComponent<SphereCollider>().enabled = false;
-                    GameObject dc2 = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
-                    dc2.transform.parent = transform;
-                    dc2.GetComponent<Transform>().localPosition = new Vector3(0.0f, 0.5f, 0.0f);
-                    dc2.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90.0f, 0.0f, 0.0f));
+                    GameObject siniE = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
+                    siniE.transform.parent = transform;
+                    siniE.GetComponent<Transform>().localPosition = new Vector3(0.0f, 0.5f, 0.0f);
+                    siniE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90.0f, 0.0f, 0.0f));
 
-                    GameObject ds = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-                    ds.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
-                    ds.transform.parent = transform;
-                    float ran = Random.Range(0f, 180f);
-                    ds.GetComponent<ParticleSystem>().startRotation = ran;
+                    GameObject kiriE = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
+                    kiriE.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
+                    kiriE.transform.parent = transform;
+                    float rand = Random.Range(0f, 180f);
+                    kiriE.GetComponent<ParticleSystem>().startRotation = rand;
                     GetComponent<AudioSource>().pitch = 0.8f;
                     audioSource.PlayOneShot(sini);
 

@@ -277,22 +277,22 @@ public class tekiAsc : MonoBehaviour {
           GetComponent<AudioSource>().pitch = 1.2f;
           audioSource.PlayOneShot(ken_a);
           
-          var q = (GameObject)Instantiate(ken_A, transform.position, transform.rotation);
-          q.transform.parent = transform;
+          var kenE = (GameObject)Instantiate(ken_A, transform.position, transform.rotation);
+          kenE.transform.parent = transform;
           if(syurui == 11){
-            q.GetComponent<Transform>().localPosition = new Vector3(0.5f, 1.5f, 0.5f);
-            q.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(77,-90,-90));
-            q.GetComponent<Transform>().localScale = new Vector3(8,8,8);
+            kenE.GetComponent<Transform>().localPosition = new Vector3(0.5f, 1.5f, 0.5f);
+            kenE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(77,-90,-90));
+            kenE.GetComponent<Transform>().localScale = new Vector3(8,8,8);
             
           }else if(syurui == 12){
-            q.GetComponent<Transform>().localPosition = new Vector3(0.0f, 3.0f, 1.1f);
-            q.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(300,130,115));
-            q.GetComponent<Transform>().localScale = new Vector3(8,8,8);
+            kenE.GetComponent<Transform>().localPosition = new Vector3(0.0f, 3.0f, 1.1f);
+            kenE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(300,130,115));
+            kenE.GetComponent<Transform>().localScale = new Vector3(8,8,8);
             
           }else if(syurui == 13){
-            q.GetComponent<Transform>().localPosition = new Vector3(0.2f, 2.5f, 0.3f);
-            q.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0,-90,20));
-            q.GetComponent<Transform>().localScale = new Vector3(8,8,8);
+            kenE.GetComponent<Transform>().localPosition = new Vector3(0.2f, 2.5f, 0.3f);
+            kenE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0,-90,20));
+            kenE.GetComponent<Transform>().localScale = new Vector3(8,8,8);
           }
           // gekiZ is looked up by the clone's name, so it refers to the first child named
           // "ken_A(Clone)", which is the instance made just above while only one exists.
@@ -386,14 +386,14 @@ public class tekiAsc : MonoBehaviour {
             ani = 50;
             anime.SetInteger("ani",ani);
             
-            var th = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-            th.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z-0.5f);
-            th.transform.parent = transform;
+            var kiriE = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
+            kiriE.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z-0.5f);
+            kiriE.transform.parent = transform;
             // One random draw decides the pitch, the sound and the flag effect: below 60 sini_b
             // plays with pitch 1.0 to 1.3 (for example rand 40 gives 1.2); above 90 the flag
             // appears unless syurui is 13.
             float rand = Random.Range(0f, 180f);
-            th.GetComponent<ParticleSystem>().startRotation = rand;
+            kiriE.GetComponent<ParticleSystem>().startRotation = rand;
             
             if(rand < 60){
               GetComponent<AudioSource>().pitch = (1 + rand/200);
@@ -405,15 +405,15 @@ public class tekiAsc : MonoBehaviour {
             
             //日の丸
             if(rand > 90 && syurui != 13){
-              var van = (GameObject)Instantiate(tiefe, transform.position, transform.rotation);
-              van.transform.parent = transform;
-              van.GetComponent<Transform>().localPosition = new Vector3(0.0f, 4.0f, 0.0f);
-              int rand2 = 1;
-              // The whole part of rand picks the tilt: odd gives -60 (rand2 = 1), even -120.
+              var tiE = (GameObject)Instantiate(tiefe, transform.position, transform.rotation);
+              tiE.transform.parent = transform;
+              tiE.GetComponent<Transform>().localPosition = new Vector3(0.0f, 4.0f, 0.0f);
+              int katamuki = 1;
+              // The whole part of rand picks the tilt: odd gives -60 (katamuki = 1), even -120.
               if((int)rand%2 == 0){
-                rand2 = -1;
+                katamuki = -1;
               }
-              van.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90+30*rand2,90,-90));
+              tiE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90+30*katamuki,90,-90));
             }
             patan = 100;
           }
