@@ -334,8 +334,7 @@ public class bossCsc : MonoBehaviour
 					patan=65;
 				}
 				break;
-			// From here on, zakuro is pushed back 0.07 per frame, opposite to the boss-to-player
-			// direction.
+			// From here on, zakuro is drawn toward the boss, 0.07 per frame.
 			case 65:
 				kaku=Mathf.Atan2(zakuropos.x-mypos.x,zakuropos.z-mypos.z)*Mathf.Rad2Deg;
 				zakuro.GetComponent<Transform>().localPosition+=new Vector3(Mathf.Sin(kaku*Mathf.PI/180)*-0.07f,0,Mathf.Cos(kaku*Mathf.PI/180)*-0.07f);

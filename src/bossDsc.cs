@@ -1097,7 +1097,7 @@ public class bossDsc : MonoBehaviour
 			ts++;
 			kakus = Mathf.Atan2(zakuropos.x - mypos.x, zakuropos.z - mypos.z) * Mathf.Rad2Deg;
 
-			//ゼクロに近づく
+			//ゼクロから離れる
 			tra.localPosition += new Vector3(Mathf.Sin(kakus * Mathf.PI / 180) * -0.3f, 0, Mathf.Cos(kakus * Mathf.PI / 180) * -0.2f);
 
 			if (ts > 10)

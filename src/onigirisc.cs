@@ -51,7 +51,7 @@ public class onigirisc : MonoBehaviour
                     GetComponent<ParticleSystem>().Play();
                     GetComponent<Light>().enabled = true;
                     // Heals 3 only when the player has at least 1 life, so a dead player is not
-                    // revived. There is no upper cap.
+                    // revived. zakurosc caps life at 10.
                     if (zakuro.GetComponent<zakurosc>().life >= 1)
                     {
                         zakuro.GetComponent<zakurosc>().life += 3;

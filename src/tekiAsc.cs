@@ -38,7 +38,7 @@ public class tekiAsc : MonoBehaviour {
 	public Mesh moderuc;
 	
 	public GameObject onigiri;	//イベント中のみ
-	public bool otosu;	//フィールドマップのみ　TRUEでおにぎりは落ちません
+	public bool otosu;	//フィールドマップのみ　TRUEでおにぎりを落とします
 	public GameObject mein;
 	public GameObject zakuro;
 	public GameObject tekiA_cube;

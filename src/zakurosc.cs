@@ -214,8 +214,7 @@ public class zakurosc : MonoBehaviour
 				GameObject syuriObject = (GameObject)Instantiate(syuri, transform.position, transform.rotation);
 				syuriObject.GetComponent<Transform>().localPosition = new Vector3(mypos.x, 1f, mypos.z);
 				syuriObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
-				// The spawned syurisc object receives the facing angle, presumably to travel that
-				// way.
+				// The spawned syurisc object receives the facing angle and flies along it.
 				syuriObject.GetComponent<syurisc>().kakuT = kaku;
 			}
 			if (ta < 15)
