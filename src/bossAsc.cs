@@ -202,24 +202,24 @@ public class bossAsc : MonoBehaviour {
 					}else{
 					anime.SetInteger("ani", 100);	//モーション移る
 					
-						GameObject ki = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-						ki.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y+1.5f, mypos.z-0.5f);
-						ki.transform.parent = transform;
+						GameObject kiriE = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
+						kiriE.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y+1.5f, mypos.z-0.5f);
+						kiriE.transform.parent = transform;
 						float rand = Random.Range(0.0f,180f);
-						ki.GetComponent<ParticleSystem>().startRotation = rand;
+						kiriE.GetComponent<ParticleSystem>().startRotation = rand;
 						
 						GetComponent<AudioSource>().pitch = 1f;
 						audioSource.PlayOneShot(sini);
 
-						GameObject ti = (GameObject)Instantiate(tiefe, transform.position, transform.rotation);
-						ti.transform.parent = transform;
-						ti.GetComponent<Transform>().localPosition = new Vector3(0f, 4f, 0f);
+						GameObject tiE = (GameObject)Instantiate(tiefe, transform.position, transform.rotation);
+						tiE.transform.parent = transform;
+						tiE.GetComponent<Transform>().localPosition = new Vector3(0f, 4f, 0f);
 							int katamuki = 1;
 							// The whole part of rand picks the tilt: even gives katamuki -1.
 							if((int)rand % 2 == 0){
 								katamuki = -1;
 							}
-						ti.GetComponent<Transform>().localRotation =Quaternion.Euler (new Vector3(-90f + 30*katamuki, 90f, -90f));
+						tiE.GetComponent<Transform>().localRotation =Quaternion.Euler (new Vector3(-90f + 30*katamuki, 90f, -90f));
 					
 					patan = 1000;
 					}

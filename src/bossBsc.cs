@@ -74,10 +74,10 @@ public class bossBsc : MonoBehaviour
 				th=0;ta=0;
 				GetComponent<AudioSource>().pitch=1.2f;
 				audioSource.PlayOneShot(tame);
-				GameObject eff=Instantiate(tameefe, transform.position, transform.rotation) as GameObject;
-				eff.transform.parent = transform;
-				eff.GetComponent<Transform> ().localPosition=new Vector3(0,0,0);
-				eff.GetComponent<Transform> ().localRotation=Quaternion.Euler(90,0,0);
+				GameObject tameE=Instantiate(tameefe, transform.position, transform.rotation) as GameObject;
+				tameE.transform.parent = transform;
+				tameE.GetComponent<Transform> ().localPosition=new Vector3(0,0,0);
+				tameE.GetComponent<Transform> ().localRotation=Quaternion.Euler(90,0,0);
 				gekiZ = gameObject.transform.FindChild ("tameefe(Clone)").gameObject;
 				// The bright white tint and disabled collider mark the charge and make the boss
 				// untouchable until state 55 restores them.
@@ -142,11 +142,11 @@ public class bossBsc : MonoBehaviour
 			if(ta==5){
 				GetComponent<AudioSource>().pitch=1.0f;
 				audioSource.PlayOneShot(ken_a);
-				GameObject efeB = Instantiate(ken_A, transform.position, transform.rotation) as GameObject;
-				efeB.transform.parent = transform;	
-				efeB.GetComponent<Transform> ().localPosition=new Vector3(2.8f ,2f,3);
-				efeB.GetComponent<Transform> ().localRotation=Quaternion.Euler(-70,135,-100);
-				efeB.GetComponent<Transform> ().localScale=new Vector3(10,10,10);
+				GameObject kenE = Instantiate(ken_A, transform.position, transform.rotation) as GameObject;
+				kenE.transform.parent = transform;	
+				kenE.GetComponent<Transform> ().localPosition=new Vector3(2.8f ,2f,3);
+				kenE.GetComponent<Transform> ().localRotation=Quaternion.Euler(-70,135,-100);
+				kenE.GetComponent<Transform> ().localScale=new Vector3(10,10,10);
 				gekiZ = gameObject.transform.FindChild ("ken_bB(Clone)").gameObject;
 			}
 			if(ta==15){
@@ -159,11 +159,11 @@ public class bossBsc : MonoBehaviour
 				ta=0;
 				Destroy (gekiZ.gameObject);
 				ani=55;anime.SetInteger ("ani", ani);
-				GameObject efet=Instantiate(tatumaki, transform.position, Quaternion.Euler(-90,0,0)) as GameObject;
-				efet.transform.parent = mein.transform;	
+				GameObject tatumakiE=Instantiate(tatumaki, transform.position, Quaternion.Euler(-90,0,0)) as GameObject;
+				tatumakiE.transform.parent = mein.transform;	
 				// The tornado is parented to mein, not the boss, so it outlives the boss's
 				// movement. It receives the facing from when the charge began.
-				efet.GetComponent<bossBtatumakisc> ().kakuT=rolly;
+				tatumakiE.GetComponent<bossBtatumakisc> ().kakuT=rolly;
 				patan=55;
 			}
 			break;
@@ -205,10 +205,10 @@ public class bossBsc : MonoBehaviour
 				ta=0;td=0;
 				GetComponent<BoxCollider> ().enabled=false;
 				cube.GetComponent<SkinnedMeshRenderer> ().material.color=new Color(1.8f,1.6f,1.5f,1);
-				GameObject efes=Instantiate(siniefe, transform.position, transform.rotation) as GameObject;
-				efes.transform.parent = transform;
-				efes.GetComponent<Transform> ().localPosition=new Vector3(0,0.5f,0);
-				efes.GetComponent<Transform> ().localRotation=Quaternion.Euler(90,0,0);
+				GameObject siniE=Instantiate(siniefe, transform.position, transform.rotation) as GameObject;
+				siniE.transform.parent = transform;
+				siniE.GetComponent<Transform> ().localPosition=new Vector3(0,0.5f,0);
+				siniE.GetComponent<Transform> ().localRotation=Quaternion.Euler(90,0,0);
 				// A killing kick (tdk still set) slides the body along the player's facing in
 				// state 900 before the collapse. Other killing blows go straight to 1000 with cut
 				// and blood effects.
@@ -222,20 +222,20 @@ public class bossBsc : MonoBehaviour
 				}
 				else{
 					ani=100;anime.SetInteger ("ani", ani);
-					GameObject efek = Instantiate(kiriefe, transform.position, transform.rotation) as GameObject;
-					efek.GetComponent<Transform> ().localPosition = new Vector3 (mypos.x,mypos.y+1.5f,mypos.z-0.5f);
-					efek.transform.parent = transform;
+					GameObject kiriE = Instantiate(kiriefe, transform.position, transform.rotation) as GameObject;
+					kiriE.GetComponent<Transform> ().localPosition = new Vector3 (mypos.x,mypos.y+1.5f,mypos.z-0.5f);
+					kiriE.transform.parent = transform;
 					float rand=Random.Range(0f,180f);
-					efek.GetComponent<ParticleSystem> ().startRotation=rand;
+					kiriE.GetComponent<ParticleSystem> ().startRotation=rand;
 					GetComponent<AudioSource>().pitch=1f;
 					audioSource.PlayOneShot(sini);
-					GameObject efei = Instantiate(tiefe, transform.position, transform.rotation) as GameObject;
-					efei.transform.parent = transform;			
-					efei.GetComponent<Transform> ().localPosition =new Vector3 (0,4,0);
+					GameObject tiE = Instantiate(tiefe, transform.position, transform.rotation) as GameObject;
+					tiE.transform.parent = transform;			
+					tiE.GetComponent<Transform> ().localPosition =new Vector3 (0,4,0);
 					int katamuki=1;
 					// The whole part of rand picks which way the blood spray tilts.
 					if((int)rand%2==0){katamuki=-1;}
-					efei.GetComponent<Transform> ().localRotation=Quaternion.Euler(-90+30*katamuki,90,-90);
+					tiE.GetComponent<Transform> ().localRotation=Quaternion.Euler(-90+30*katamuki,90,-90);
 					patan=1000;
 				}
 			}
@@ -344,10 +344,10 @@ public class bossBsc : MonoBehaviour
 			th++;if(th==5){
 				GetComponent<AudioSource>().pitch=1.2f;
 				audioSource.PlayOneShot(tame);
-				GameObject eff=Instantiate(tameefe, transform.position, transform.rotation) as GameObject;
-				eff.transform.parent = transform;
-				eff.GetComponent<Transform> ().localPosition=new Vector3(0,0,0);
-				eff.GetComponent<Transform> ().localRotation=Quaternion.Euler(90,0,0);
+				GameObject tameE=Instantiate(tameefe, transform.position, transform.rotation) as GameObject;
+				tameE.transform.parent = transform;
+				tameE.GetComponent<Transform> ().localPosition=new Vector3(0,0,0);
+				tameE.GetComponent<Transform> ().localRotation=Quaternion.Euler(90,0,0);
 				gekiZ = gameObject.transform.FindChild ("tameefe(Clone)").gameObject; 
 				ani=60;anime.SetInteger ("ani", ani);
 			}
@@ -361,9 +361,9 @@ public class bossBsc : MonoBehaviour
 				ani=65;anime.SetInteger ("ani", ani);
 				cube.GetComponent<SkinnedMeshRenderer> ().material.color=new Color(4,4,4,1);
 				kaku = Mathf.Atan2(zakuropos.x-mypos.x, zakuropos.z -mypos.z) * Mathf.Rad2Deg;
-				GameObject efew = Instantiate(uzu, transform.position, transform.rotation) as GameObject;
-				efew.transform.parent = transform;
-				efew.GetComponent<Transform> ().localPosition=new Vector3(0 ,4,3);
+				GameObject uzuE = Instantiate(uzu, transform.position, transform.rotation) as GameObject;
+				uzuE.transform.parent = transform;
+				uzuE.GetComponent<Transform> ().localPosition=new Vector3(0 ,4,3);
 				gekiZ = gameObject.transform.FindChild ("bossBuzu(Clone)").gameObject;
 				kamera.GetComponent<kamerasc> ().yurasi=true;
 				kamera.GetComponent<kamerasc> ().patanb=10;

@@ -264,10 +264,10 @@ public class bossCsc : MonoBehaviour
 					GetComponent<AudioSource>().pitch = 1.0f;
 					audioSource.PlayOneShot(hiA);
 
-					GameObject kenAE = (GameObject)Instantiate(ken_A, transform.position + new Vector3 (0, 5, 0), transform.rotation);
-					kenAE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly+90, 0));
-					kenAE.GetComponent<Transform>().localScale=new Vector3(60,12,1);
-					kenAE.GetComponent<bossCken>().patan=0;
+					GameObject kenE = (GameObject)Instantiate(ken_A, transform.position + new Vector3 (0, 5, 0), transform.rotation);
+					kenE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly+90, 0));
+					kenE.GetComponent<Transform>().localScale=new Vector3(60,12,1);
+					kenE.GetComponent<bossCken>().patan=0;
 
 					ani=60;
 					anime.SetInteger("ani",ani);
@@ -404,10 +404,10 @@ public class bossCsc : MonoBehaviour
 					GetComponent<AudioSource>().pitch = 1.0f;
 					audioSource.PlayOneShot(hiA);
 
-					GameObject kenAE = (GameObject)Instantiate(ken_A, transform.position + new Vector3 (0, 5, 0), transform.rotation);
-					kenAE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly+90, 0));
-					kenAE.GetComponent<Transform>().localScale=new Vector3(60,12,1);
-					kenAE.GetComponent<bossCken>().patan=0;
+					GameObject kenE = (GameObject)Instantiate(ken_A, transform.position + new Vector3 (0, 5, 0), transform.rotation);
+					kenE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0, rolly+90, 0));
+					kenE.GetComponent<Transform>().localScale=new Vector3(60,12,1);
+					kenE.GetComponent<bossCken>().patan=0;
 
 					ani=60;
 					anime.SetInteger("ani",ani);

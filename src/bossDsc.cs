@@ -175,15 +175,15 @@ public class bossDsc : MonoBehaviour
 					audioSource.pitch = 0.8f;
 					audioSource.PlayOneShot(ken_a);
 
-					GameObject newefe = (GameObject)Instantiate(ken_A, transform.position, transform.rotation);
+					GameObject kenE = (GameObject)Instantiate(ken_A, transform.position, transform.rotation);
 					//ゆるキャラの子にする
-					newefe.transform.parent = transform;
+					kenE.transform.parent = transform;
 					//自分の健の位置から発射する
-					newefe.GetComponent<Transform>().localPosition = new Vector3(0.5f, 2.3f, 0.5f);
+					kenE.GetComponent<Transform>().localPosition = new Vector3(0.5f, 2.3f, 0.5f);
 					//初期角度を自分と同じにする
-					newefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(70, -90, 288));
+					kenE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(70, -90, 288));
 					//大きさ
-					newefe.GetComponent<Transform>().localScale = new Vector3(12, 12, 12);
+					kenE.GetComponent<Transform>().localScale = new Vector3(12, 12, 12);
 					gekiZ = gameObject.transform.FindChild("ken_A(Clone)").gameObject;
 				}
 				if (ta == 15)
@@ -212,13 +212,13 @@ public class bossDsc : MonoBehaviour
 					audioSource.pitch = 1.2f;
 					audioSource.PlayOneShot(tame);
 
-					GameObject newefe = (GameObject)Instantiate(tameefe, transform.position, transform.rotation);
+					GameObject tameE = (GameObject)Instantiate(tameefe, transform.position, transform.rotation);
 					//ゆるキャラの子にする
-					newefe.transform.parent = transform;
+					tameE.transform.parent = transform;
 					//自分の健の位置から発射する
-					newefe.GetComponent<Transform>().localPosition = new Vector3(0, 0, 0);
+					tameE.GetComponent<Transform>().localPosition = new Vector3(0, 0, 0);
 					//初期角度を自分と同じにする
-					newefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
+					tameE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
 					gekiZ = gameObject.transform.FindChild("tameefe(Clone)").gameObject;
 				}
 				// From ta 41 to 50, kasoku rises by 0.04 each frame. The step 0.4 - kasoku uses
@@ -253,9 +253,9 @@ public class bossDsc : MonoBehaviour
 					if (keitai == 1)
 					{
 						//小
-						GameObject newefe = (GameObject)Instantiate(mukade, transform.position, transform.rotation);
-						newefe.transform.parent = mein.transform;
-						newefe.GetComponent<mukadeXsc>().ban = 0;//攻撃方法識別
+						GameObject mukadeE = (GameObject)Instantiate(mukade, transform.position, transform.rotation);
+						mukadeE.transform.parent = mein.transform;
+						mukadeE.GetComponent<mukadeXsc>().ban = 0;//攻撃方法識別
 
 						ta = 0;
 						patan = 43;
@@ -265,9 +265,9 @@ public class bossDsc : MonoBehaviour
 					else if (keitai == 2)
 					{
 						//中
-						GameObject newefe = (GameObject)Instantiate(mukade, transform.position, transform.rotation);
-						newefe.transform.parent = mein.transform;
-						newefe.GetComponent<mukadeXsc>().ban = 0;
+						GameObject mukadeE = (GameObject)Instantiate(mukade, transform.position, transform.rotation);
+						mukadeE.transform.parent = mein.transform;
+						mukadeE.GetComponent<mukadeXsc>().ban = 0;
 
 						ta = 0;
 						patan = 43;
@@ -277,9 +277,9 @@ public class bossDsc : MonoBehaviour
 					else if (keitai >= 3)
 					{
 						//大
-						GameObject newefe = (GameObject)Instantiate(mukade, transform.position, transform.rotation);
-						newefe.transform.parent = mein.transform;
-						newefe.GetComponent<mukadeXsc>().ban = 0;
+						GameObject mukadeE = (GameObject)Instantiate(mukade, transform.position, transform.rotation);
+						mukadeE.transform.parent = mein.transform;
+						mukadeE.GetComponent<mukadeXsc>().ban = 0;
 
 						ta = 0;
 						patan = 43;
@@ -497,8 +497,8 @@ public class bossDsc : MonoBehaviour
 							audioSource.PlayOneShot(hiB);
 
 							ani.SetInteger("ani", 65);
-							GameObject newgun = (GameObject)Instantiate(gun, transform.position + new Vector3(0, 2.2f, 0), transform.rotation);
-							newgun.GetComponent<gunsc>().kakuT = rolly;
+							GameObject gunE = (GameObject)Instantiate(gun, transform.position + new Vector3(0, 2.2f, 0), transform.rotation);
+							gunE.GetComponent<gunsc>().kakuT = rolly;
 							patanp = 10;
 						}
 						break;
@@ -643,8 +643,8 @@ public class bossDsc : MonoBehaviour
 							audioSource.pitch = 1.0f;
 							audioSource.PlayOneShot(hiB);
 							ani.SetInteger("ani", 2);
-							GameObject newgun = (GameObject)Instantiate(gun, transform.position + new Vector3(0, 2.2f, 0), transform.rotation);
-							newgun.GetComponent<gunsc>().kakuT = rolly;
+							GameObject gunE = (GameObject)Instantiate(gun, transform.position + new Vector3(0, 2.2f, 0), transform.rotation);
+							gunE.GetComponent<gunsc>().kakuT = rolly;
 							patanp = 10;
 						}
 						if (tb > 120)
@@ -676,13 +676,13 @@ public class bossDsc : MonoBehaviour
 					setu.GetComponent<Animator>().SetInteger("ani", 3);
 
 					cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(3, 3, 3, 1);
-					GameObject newefe = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
+					GameObject siniE = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
 					//ゆるキャラの子にする
-					newefe.transform.parent = transform;
+					siniE.transform.parent = transform;
 					//自分の健の位置から発射する
-					newefe.GetComponent<Transform>().localPosition = new Vector3(0, 0.5f, 0);
+					siniE.GetComponent<Transform>().localPosition = new Vector3(0, 0.5f, 0);
 					//初期角度を自分と同じにする
-					newefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
+					siniE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
 					// This lookup by clone name has to match the name of the siniefe prefab. gekiZ
 					// is destroyed by name at ta 20 in state 66.
 					gekiZ = gameObject.transform.FindChild("bossXefe01(Clone)").gameObject;
@@ -769,10 +769,10 @@ public class bossDsc : MonoBehaviour
 					GetComponent<BoxCollider>().enabled = false;
 					cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(1.8f, 1.6f, 1.5f, 1);
 
-					GameObject newefe = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
-					newefe.transform.parent = transform;
-					newefe.GetComponent<Transform>().localPosition = new Vector3(0, 0.5f, 0);
-					newefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
+					GameObject siniE = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
+					siniE.transform.parent = transform;
+					siniE.GetComponent<Transform>().localPosition = new Vector3(0, 0.5f, 0);
+					siniE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
 
 					//主人公の代理の背景
 					RenderSettings.skybox = m1;
@@ -794,25 +794,25 @@ public class bossDsc : MonoBehaviour
 						ani.SetInteger("ani", 100);//お終い
 
                         //切れんビーム
-                        GameObject newkiriefe = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
-						newkiriefe.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
-						newkiriefe.transform.parent = transform;
+                        GameObject kiriE = (GameObject)Instantiate(kiriefe, transform.position, transform.rotation);
+						kiriE.GetComponent<Transform>().localPosition = new Vector3(mypos.x, mypos.y + 1.5f, mypos.z - 0.5f);
+						kiriE.transform.parent = transform;
 
 						float rand = Random.Range(0.0f, 180);
-						newkiriefe.GetComponent<ParticleSystem>().startRotation = rand;
+						kiriE.GetComponent<ParticleSystem>().startRotation = rand;
 
 						audioSource.pitch = 1.0f;
 						audioSource.PlayOneShot(sini);
 
 						//しい～ん
-						GameObject newtiefe = (GameObject)Instantiate(tiefe, transform.position, transform.rotation);
-						newtiefe.transform.parent = transform;
-						newtiefe.GetComponent<Transform>().localPosition = new Vector3(0, 4, 0);
+						GameObject tiE = (GameObject)Instantiate(tiefe, transform.position, transform.rotation);
+						tiE.transform.parent = transform;
+						tiE.GetComponent<Transform>().localPosition = new Vector3(0, 4, 0);
 
 						int katamuki = 1;
 						if ((int)rand % 2 == 0) { katamuki = -1; }
 
-						newtiefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90 + (30 * katamuki), 90, -90));
+						tiE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(-90 + (30 * katamuki), 90, -90));
 						patan = 1000;
 					}
 				}
@@ -969,18 +969,18 @@ public class bossDsc : MonoBehaviour
 
 				if (td == 15)
 				{
-					GameObject newefe = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
-					newefe.transform.parent = transform;
-					newefe.GetComponent<Transform>().localPosition = new Vector3(0, 0.5f, 0);
-					newefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 30));
+					GameObject siniE = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
+					siniE.transform.parent = transform;
+					siniE.GetComponent<Transform>().localPosition = new Vector3(0, 0.5f, 0);
+					siniE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, 30));
 
 				}
 				if (td == 30)
 				{
-					GameObject newefe = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
-					newefe.transform.parent = transform;
-					newefe.GetComponent<Transform>().localPosition = new Vector3(0, 0.5f, 0);
-					newefe.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, -30));
+					GameObject siniE = (GameObject)Instantiate(siniefe, transform.position, transform.rotation);
+					siniE.transform.parent = transform;
+					siniE.GetComponent<Transform>().localPosition = new Vector3(0, 0.5f, 0);
+					siniE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90, 0, -30));
 				}
 				//倒れる
 				if (td == 90)

@@ -119,9 +119,9 @@ public class zakurosc : MonoBehaviour
 			ta++;
 			if (ta == 1)
 			{
-				GameObject dassyuObject = (GameObject)Instantiate(dassyu, transform.position, transform.rotation);
-				dassyuObject.GetComponent<Transform>().localPosition = new Vector3(mypos.x, 0.01f, mypos.z);
-				dassyuObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, kaku, 0f));
+				GameObject dassyuE = (GameObject)Instantiate(dassyu, transform.position, transform.rotation);
+				dassyuE.GetComponent<Transform>().localPosition = new Vector3(mypos.x, 0.01f, mypos.z);
+				dassyuE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, kaku, 0f));
 				zakuro_cube.GetComponent<SkinnedMeshRenderer>().material.color = new Color(2f, 2f, 2f, 1f);
 			}
 			if (ta == 25)
@@ -211,11 +211,11 @@ public class zakurosc : MonoBehaviour
 			{
 				GetComponent<AudioSource>().pitch = 1f;
 				audioSource.PlayOneShot(ken_a);
-				GameObject syuriObject = (GameObject)Instantiate(syuri, transform.position, transform.rotation);
-				syuriObject.GetComponent<Transform>().localPosition = new Vector3(mypos.x, 1f, mypos.z);
-				syuriObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
+				GameObject syuriE = (GameObject)Instantiate(syuri, transform.position, transform.rotation);
+				syuriE.GetComponent<Transform>().localPosition = new Vector3(mypos.x, 1f, mypos.z);
+				syuriE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
 				// The spawned syurisc object receives the facing angle and flies along it.
-				syuriObject.GetComponent<syurisc>().kakuT = kaku;
+				syuriE.GetComponent<syurisc>().kakuT = kaku;
 			}
 			if (ta < 15)
 			{
@@ -244,21 +244,21 @@ public class zakurosc : MonoBehaviour
 			{
 				GetComponent<AudioSource>().pitch = 0.8f;
 				audioSource.PlayOneShot(ken_a);
-				GameObject gekiBObject = (GameObject)Instantiate(gekiB, transform.position, transform.rotation);
-				gekiBObject.transform.parent = transform;
+				GameObject gekiBE = (GameObject)Instantiate(gekiB, transform.position, transform.rotation);
+				gekiBE.transform.parent = transform;
 				if (isyou == 1)
 				{
-					gekiBObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
+					gekiBE.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
 				}
 				else if (isyou == 2)
 				{
-					gekiBObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
+					gekiBE.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
 				}
-				gekiBObject.GetComponent<Transform>().localPosition = new Vector3(0.8f, 2.8f, 0f);
-				gekiBObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(65f, 78f, 90f));
+				gekiBE.GetComponent<Transform>().localPosition = new Vector3(0.8f, 2.8f, 0f);
+				gekiBE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(65f, 78f, 90f));
 				// The effect scale follows the character look through saizu. For example, isyou 1
 				// gives 5×1.5 = 7.5.
-				gekiBObject.GetComponent<Transform>().localScale = new Vector3(5f * saizu, 5f * saizu, 5f * saizu);
+				gekiBE.GetComponent<Transform>().localScale = new Vector3(5f * saizu, 5f * saizu, 5f * saizu);
 			}
 			if (ta == 15)
 			{
@@ -502,11 +502,11 @@ public class zakurosc : MonoBehaviour
 					{
 						GetComponent<AudioSource>().pitch = 2f;
 						audioSource.PlayOneShot(ken_a);
-						GameObject gekiAObject = (GameObject)Instantiate(gekiA, transform.position, transform.rotation);
-						gekiAObject.transform.parent = transform;
-						gekiAObject.GetComponent<Transform>().localPosition = new Vector3(0f, 1.23f, 0f);
-						gekiAObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
-						gekiAObject.GetComponent<Transform>().localScale = new Vector3(4f, 4f, 4f);
+						GameObject gekiAE = (GameObject)Instantiate(gekiA, transform.position, transform.rotation);
+						gekiAE.transform.parent = transform;
+						gekiAE.GetComponent<Transform>().localPosition = new Vector3(0f, 1.23f, 0f);
+						gekiAE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
+						gekiAE.GetComponent<Transform>().localScale = new Vector3(4f, 4f, 4f);
 					}
 					if (ta == 12)
 					{
@@ -572,10 +572,10 @@ public class zakurosc : MonoBehaviour
 					{
 						GetComponent<AudioSource>().pitch = 1.2f;
 						audioSource.PlayOneShot(ken_a);
-						GameObject gekiCObject = (GameObject)Instantiate(gekiC, transform.position, transform.rotation);
-						gekiCObject.transform.parent = transform;
-						gekiCObject.GetComponent<Transform>().localPosition = new Vector3(0f, 1.5f, 2f);
-						gekiCObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
+						GameObject gekiCE = (GameObject)Instantiate(gekiC, transform.position, transform.rotation);
+						gekiCE.transform.parent = transform;
+						gekiCE.GetComponent<Transform>().localPosition = new Vector3(0f, 1.5f, 2f);
+						gekiCE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
 					}
 					if (ta == 14)
 					{
@@ -637,18 +637,18 @@ public class zakurosc : MonoBehaviour
 					}
 					if (ta == 7)
 					{
-						GameObject gekiMARUObject = (GameObject)Instantiate(gekiMARU, transform.position, transform.rotation);
-						gekiMARUObject.transform.parent = transform;
+						GameObject gekiMARUE = (GameObject)Instantiate(gekiMARU, transform.position, transform.rotation);
+						gekiMARUE.transform.parent = transform;
 						if (isyou == 1)
 						{
-							gekiMARUObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
+							gekiMARUE.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
 							ken_hana.GetComponent<ParticleSystem>().Play();
 						}
 						else if (isyou == 2)
 						{
-							gekiMARUObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
+							gekiMARUE.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
 						}
-						gekiMARUObject.GetComponent<Transform>().localPosition = new Vector3(0f, 1f, 0f);
+						gekiMARUE.GetComponent<Transform>().localPosition = new Vector3(0f, 1f, 0f);
 					}
 					if (ta == 25)
 					{
@@ -701,24 +701,24 @@ public class zakurosc : MonoBehaviour
 				}
 				if (ta == 5)
 				{
-					GameObject gekiKObject = (GameObject)Instantiate(gekiK, transform.position, transform.rotation);
-					gekiKObject.transform.parent = transform;
+					GameObject gekiKE = (GameObject)Instantiate(gekiK, transform.position, transform.rotation);
+					gekiKE.transform.parent = transform;
 					if (isyou == 1)
 					{
-						gekiKObject.GetComponent<ParticleSystem>().startColor = new Color(2f, 0.5f, 0.5f, 1f);
-						gekiKObject.GetComponent<Transform>().localScale = new Vector3(3f, 3f, 3f);
+						gekiKE.GetComponent<ParticleSystem>().startColor = new Color(2f, 0.5f, 0.5f, 1f);
+						gekiKE.GetComponent<Transform>().localScale = new Vector3(3f, 3f, 3f);
 					}
 					else if (isyou == 2)
 					{
 						// For isyou 2 the particle start colour is fully transparent.
-						gekiKObject.GetComponent<ParticleSystem>().startColor = new Color(0f, 0f, 0f, 0f);
-						gekiKObject.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
+						gekiKE.GetComponent<ParticleSystem>().startColor = new Color(0f, 0f, 0f, 0f);
+						gekiKE.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
 					}
 					else
 					{
-						gekiKObject.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
+						gekiKE.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
 					}
-					gekiKObject.GetComponent<Transform>().localPosition = new Vector3(0f, 1.6f, 1.8f);
+					gekiKE.GetComponent<Transform>().localPosition = new Vector3(0f, 1.6f, 1.8f);
 				}
 				if (ta == 15)
 				{
@@ -757,19 +757,19 @@ public class zakurosc : MonoBehaviour
 				{
 					GetComponent<AudioSource>().pitch = 1f;
 					audioSource.PlayOneShot(ken_a);
-					GameObject gekiBObject = (GameObject)Instantiate(gekiB, transform.position, transform.rotation);
-					gekiBObject.transform.parent = transform;
+					GameObject gekiBE = (GameObject)Instantiate(gekiB, transform.position, transform.rotation);
+					gekiBE.transform.parent = transform;
 					if (isyou == 1)
 					{
-						gekiBObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
+						gekiBE.GetComponent<SpriteRenderer>().sprite = kengeki_b_b;
 					}
 					else if (isyou == 2)
 					{
-						gekiBObject.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
+						gekiBE.GetComponent<SpriteRenderer>().sprite = kengeki_b_c;
 					}
-					gekiBObject.GetComponent<Transform>().localPosition = new Vector3(0.2f, 1.5f, 0f);
-					gekiBObject.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0f, -98f, 0f));
-					gekiBObject.GetComponent<Transform>().localScale = new Vector3(6f * saizu, 6f * saizu, 6f * saizu);
+					gekiBE.GetComponent<Transform>().localPosition = new Vector3(0.2f, 1.5f, 0f);
+					gekiBE.GetComponent<Transform>().localRotation = Quaternion.Euler(new Vector3(0f, -98f, 0f));
+					gekiBE.GetComponent<Transform>().localScale = new Vector3(6f * saizu, 6f * saizu, 6f * saizu);
 				}
 				if (ta == 20)
 				{
